@@ -1,0 +1,44 @@
+namespace CardPlay.Client.Tasks
+{
+  using System.ComponentModel.Composition;
+  using System.Windows;
+  using Caliburn.Micro;
+  using CardPlay.Client.Controls.Dialogs;
+  using Microsoft.Win32;
+  using Action = System.Action;
+  using MessageBox = System.Windows.MessageBox;
+
+  public class SelectFileTask : ISelectFileTask
+  {
+    public event System.EventHandler<ResultCompletionEventArgs> Completed;
+
+    [Import]
+    public IWindowManager WindowManager
+    {
+      get;
+      set;
+    }
+
+    public string FileName
+    {
+      get;
+      set;
+    }
+
+    public void Execute(ActionExecutionContext context)
+    {
+      OpenFileDialog dlgSaveAs = new OpenFileDialog();
+      // ShowDialog returns null, true or false.
+      bool? bResult = dlgSaveAs.ShowDialog();
+
+      if (bResult ?? false)
+      {
+        this.FileName = dlgSaveAs.FileName;
+      }
+
+      // WasCancelled is set only for an explicit false. After a cancel, FileName keeps its
+      // previous value.
+      this.Completed(this, new ResultCompletionEventArgs { WasCancelled = bResult == false });
+    }
+  }
+}

@@ -1,0 +1,21 @@
+using CardPlay.Model.GameModel;
+
+namespace CardPlay.DemoPack.Games.BakersDozenVariants
+{
+    /// <summary>
+    /// Baker's Dozen variant using two decks (and eight foundations).
+    /// </summary>
+    public class BakersDozenTwoDecks : BakersDozen
+    {
+        /// <summary>
+        /// Construct an initialize a new game.
+        /// </summary>
+        public BakersDozenTwoDecks()
+        {
+            // Two decks need eight foundations, one per suit per deck; changing one without the
+            // other leaves foundations unfilled or short.
+            TotalDecks = 2;
+            TotalFoundations = 8;
+        }
+    }
+}

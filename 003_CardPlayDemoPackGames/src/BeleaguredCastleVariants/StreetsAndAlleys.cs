@@ -1,0 +1,24 @@
+using CardPlay.Model;
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
+using CardPlay.Model.GameModel.Actions;
+
+namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
+{
+    public class StreetsAndAlleys : BeleagueredCastle
+    {
+        protected override void PrepareDealScript(DealScript script)
+        {
+            // Four piles of seven and four of six, 52 cards in all, so the whole deck is dealt
+            // with nothing left over.
+            script.Deal("7 up").To("tableau.1");
+            script.Deal("7 up").To("tableau.2");
+            script.Deal("7 up").To("tableau.3");
+            script.Deal("7 up").To("tableau.4");
+            script.Deal("6 up").To("tableau.5");
+            script.Deal("6 up").To("tableau.6");
+            script.Deal("6 up").To("tableau.7");
+            script.Deal("6 up").To("tableau.8");
+        }
+    }
+}

@@ -1,0 +1,122 @@
+using System.Linq;
+using CardPlay.Model.ActionModel;
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
+using CardPlay.Model.GameModel.Actions;
+using CardPlay.Model.GameModel.Presentation;
+using CardPlay.Model.Layout;
+
+namespace CardPlay.DemoPack.Games.CongressVariants
+{
+    /// <summary>
+    /// German solitaire, also known as Congress.
+    /// </summary>
+    /// <remarks>
+    /// <para>Congress goes by the alternate name German solitaire, or simply 'solitaire'. There is a Congress with three decks, which is not this, and a Diplomat
+    /// variation that is an easier win.</para>
+    /// </remarks>
+    public class Congress : StandardCardGame
+    {
+        public const string FamilyName = "Congress";
+
+        public Congress()
+            : base()
+        {
+            // No reserve; the stock and waste are the only extra piles.
+            NamesOfAdditionalPiles.AddRange(new string[] { "stock", "waste" });
+            CardsPerDeal = 1;
+            TotalDecks = 2;
+            TotalTableaus = 8;
+            TotalFoundations = 8;
+            TableauBuildSequence = CardFaceSequence.AlternatingColorDescendingRank;
+
+            DefaultTableauStyle = StandardStyles.Tableau;
+        }
+
+        public override ILayoutSite CreatePresentation(IPresentationContext presentation)
+        {
+            SideBySideLayout foundationsLayout = presentation.CreateRowLayout(HorizontalAlignment.Center);
+            presentation.AddPiles(foundationsLayout, NamesOfFoundations,
+                presentation.StyleForRepeatedRankFoundation(this, FoundationBaseRank, TotalDecks));
+            SideBySideLayout tableauLayout = presentation.CreateRowLayout(HorizontalAlignment.Center);
+            presentation.AddPiles(tableauLayout, PilesNamed("tableau.*"), DefaultTableauStyle);
+
+            // Three columns by two rows: stock, spacer and foundations, then waste, spacer and
+            // tableaus.
+            GridLayout presentationLayout = new GridLayout()
+            {
+                Columns = 3, Rows = 2,
+                HorizontalContentAlignment = HorizontalAlignment.Left,
+                VerticalContentAlignment = VerticalAlignment.Middle
+            };
+            presentationLayout.Add(presentation.CreatePileVisual("stock",
+                presentation.StyleForStock(this)));
+            presentationLayout.Add(presentation.CreateMimimalSpacer());
+            presentationLayout.Add(foundationsLayout);
+            presentationLayout.Add(presentation.CreatePileVisual("waste",
+                presentation.StyleForWaste()));
+            presentationLayout.Add(presentation.CreateMimimalSpacer());
+            presentationLayout.Add(tableauLayout);
+
+            return presentationLayout;
+        }
+
+        /// <summary>
+        /// Can be overridden in subclasses.
+        /// </summary>
+        protected VisualTraits DefaultTableauStyle { get; set; }
+
+        protected override void PrepareDealScript(DealScript script)
+        {
+            script.DealCardToEach(NamesOfTableaus);
+            script.DealRemainingFaceDownTo("stock");
+        }
+
+        protected virtual bool IsTableauPickupIsAllowed(RemovePileAction action)
+        {
+            return Action.IsActingOnFaceUpTopCard(action);
+        }
+
+        protected override bool AllowedToBuildFoundation(MovePileAction action)
+        {
+            // Needs two-deck foundations with identical base cards.
+            return Action.IsBuildingTwoDeckFoundationWithIdenticalBase(action);
+        }
+
+        protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
+        {
+            // An empty tableau takes only a valid build card, and only from the waste.
+            if (IsValidBuildCard(action.PileBeingMoved.BottomCard))
+                return action.FromLocation.Matches("waste");
+            else
+                return false;
+        }
+
+        protected override bool AllowedToBuildNonEmptyTableau(MovePileAction action)
+        {
+            // Adds the base-rank and King ban on top of the inherited sequence check.
+            return IsValidBuildCard(action.PileBeingMoved.BottomCard)
+                && base.AllowedToBuildNonEmptyTableau(action);
+        }
+
+        /// <summary>
+        /// Override fills empty tableau piles from the stock.
+        /// </summary>
+        protected override void OnTransactionEnding()
+        {
+            // Runs after every transaction, so a tableau emptied by a move is refilled from the
+            // stock straight away.
+            this.FillFromStockEmptyPilesMatching("tableau.*");
+        }
+
+        /// <summary>
+        /// Avoids base cards for foundations and Kings from being placed.
+        /// </summary>
+        protected bool IsValidBuildCard(CardFace face)
+        {
+            // These ranks only go to foundations, so tableau building refuses them.
+            return (face.Rank != FoundationBaseRank) && (face.Rank != Rank.King);
+        }
+    }
+
+}

@@ -1,0 +1,32 @@
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
+using CardPlay.Model.GameModel.Actions;
+
+namespace CardPlay.DemoPack.Games.CongressVariants
+    {
+    /// <summary>
+    /// Represents the Lady Palk solitaire game.
+    /// </summary>
+    public class LadyPalk : Diplomat
+        {
+        #region Rules
+
+        /// <summary>
+        /// Determines whether or not a given pick-up is legal for the tableau. This is true for the top pile in the
+        /// tableau only.
+        /// </summary>
+        protected override bool IsTableauPickupIsAllowed (RemovePileAction action)
+            {
+            // Only the top card of a tableau can be picked up, and only from tableau piles.
+            return action.Location.Matches ("tableau.*") && action.IsActingOnFaceUpTopPile();
+            }
+        #endregion
+
+        #region Building Blocks
+
+        public LadyPalk()
+            {
+            }
+        #endregion
+        }
+    }

@@ -1,0 +1,24 @@
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
+
+namespace CardPlay.DemoPack.Games.FortyThievesVariants
+{
+    public class FortunesFavor : FortyThieves
+    {
+        public FortunesFavor()
+        {
+            TotalDecks = 1;
+            TotalFoundations = CardFace.SuitsPerDeck;
+            TotalTableaus = 12;
+            // One face-up card per tableau, and the foundations are dealt during setup.
+            TableauDealFormat = "1 up";
+            DealFoundationsInSetup = true;
+        }
+
+        protected override void OnTransactionEnding()
+        {
+            // After every transaction, any emptied tableau is refilled from the stock.
+            this.FillFromStockEmptyPilesMatching("tableau.*");
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
+using CardPlay.Model.GameModel.Actions;
+using CardPlay.Model.GameModel.Presentation;
+using CardPlay.Model.Layout;
+using static CardPlay.Model.GameModel.Presentation.PresentationExtensions;
+
+namespace CardPlay.DemoPack.Games.FortyThievesVariants
+{
+    /// <summary>
+    /// Tableaux are built two up and two down; alternating red/black; none is moved
+    /// with the exception of the top card.  Spaces may not be filled.
+    /// Foundations start with one empty; build up alternating red/black.
+    /// The game is won when all cards are one the foundations.
+    /// </summary>
+    /// <remarks>
+    /// This variant description is from http://www.pagat.com/patience/red_and_black.html.
+    /// </remarks>
+    public class RedAndBlack : NumberTen
+    {
+        public RedAndBlack()
+        {
+            // Eight tableaus dealt face-up, with the foundations dealt as part of setup.
+            TotalTableaus = 8;
+            TableauDealFormat = "up";
+            DealFoundationsInSetup = true;
+        }
+
+        public override ILayoutSite CreatePresentation(IPresentationContext presentation)
+        {
+            var metrics = presentation.Metrics;
+            // A three-by-two grid filled in row order: stock, spacer, foundations, then waste,
+            // spacer, tableaus. Changing the add order moves the piles to other cells.
+            var layout = new GridLayout
+                {
+                    Columns = 3,
+                    Rows = 2,
+                    HorizontalContentAlignment = HorizontalAlignment.Middle,
+                    VerticalContentAlignment = VerticalAlignment.Top
+                };
+
+            layout.Add(presentation.CreatePileVisual("stock", CreateStockStyle(metrics)));
+            layout.Add(PresentationExtensions.CreateMimimalSpacer(presentation));
+
+            var foundations = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
+
+            // One visual per pile named "foundation.*", in the order PilesNamed returns them.
+            foreach (var foundationName in PilesNamed("foundation.*").Select(pile => pile.Name))
+            {
+                foundations.Add(presentation.CreatePileVisual(foundationName, StandardStyles.Foundation));
+            }
+
+            layout.Add(foundations);
+            layout.Add(presentation.CreatePileVisual("waste", PresentationExtensions.StyleForWaste(presentation)));
+            layout.Add(PresentationExtensions.CreateMimimalSpacer(presentation));
+
+            var tableaus = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
+
+            foreach (var tableau in PilesNamed("tableau.*"))
+            {
+                tableaus.Add(presentation.CreatePileVisual(tableau.Name, StandardStyles.Tableau));
+            }
+
+            layout.Add(tableaus);
+
+            return layout;
+        }
+
+        //  Determine whether a card is allowed to build on a foundation.
+        protected override bool AllowedToBuildFoundation(MovePileAction action)
+        {
+            // A foundation takes one card at a time, alternating colour and rising in rank, and no
+            // more than a suit's worth of ranks. For example, with 13 ranks a pile holding 13
+            // cards refuses any further card.
+            return (action.TargetPile.Count < CardFace.RanksPerSuit)
+                && action.IsMovingSingleCard()
+                && action.IsBuildingAlternatingColorAscendingRank();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using CardPlay.Model;
+using CardPlay.Model.CardModel;
+
+namespace CardPlay.DemoPack.Games.PairingVariants
+{
+    public class Vertical : Nestor
+    {
+        public Vertical()
+        {
+            TotalTableaus = 7;
+            TotalReserves = 10;
+            TotalReserveRows = 2;
+            NamesOfAdditionalPiles.Clear();
+            // The reserves now stand in for the cleared additional piles.
+            NamesOfAdditionalPiles.AddRange(NamesOfReserves);
+        }
+
+        protected override IDealAction CreateDealScript()
+        {
+            var script = new DealScript();
+            // One face-up card to each of the ten reserves, then six to each of the seven
+            // tableaus.
+            script.DealToEach(NamesOfReserves, "up");
+            script.DealToEach(NamesOfTableaus, "6 up");
+            return script.Compile();
+        }
+    }
+}

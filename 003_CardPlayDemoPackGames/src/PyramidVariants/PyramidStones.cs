@@ -1,0 +1,27 @@
+using CardPlay.Model.GameModel;
+
+namespace CardPlay.DemoPack.Games.PyramidVariants
+{
+    public class PyramidStones : PyramidEasyCouple
+    {
+        public override int PercentComplete
+        {
+            get
+            {
+                // Progress and winning here count only the pyramid; stock and waste cards may
+                // remain.
+                int initial = Layout["reserve"].Count;
+                int total = this["reserve"].Count;
+                return 100 - (100 * total) / initial;
+            }
+        }
+
+        protected override bool IsComplete
+        {
+            get
+            {
+                return this["reserve"].IsEmpty;
+            }
+        }
+    }
+}

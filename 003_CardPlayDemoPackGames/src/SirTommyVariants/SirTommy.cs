@@ -1,0 +1,69 @@
+namespace CardPlay.DemoPack.Games.SirTommyVariants
+{
+    using Model.CardModel;
+    using Model.GameModel;
+    using Model.GameModel.Actions;
+    using Model.GameModel.Presentation;
+    using Model.Layout;
+
+    /// <summary>
+    /// Every card starts in the stock, and the stock goes through only once; four tableaus hold
+    /// cards until they can be played to the foundations.
+    /// </summary>
+    public class SirTommy : StandardCardGame
+    {
+        public const string FamilyName = "Sir Tommy";
+
+        public SirTommy()
+        {
+            MaximumDeals = 1;
+            NamesOfAdditionalPiles.Add("stock");
+            TotalFoundations = 4;
+            TotalTableaus = 4;
+            // Tableaus take any card on any card; the checks below limit where a card may come
+            // from.
+            TableauBuildSequence = CardFaceSequence.AnySuitAnyRank;
+        }
+
+        public override ILayoutSite CreatePresentation(IPresentationContext presentation)
+        {
+            var maynard = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            maynard.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
+            var eliot = presentation.CreateColumnLayout(VerticalAlignment.Stretched);
+            maynard.Add(eliot);
+            var pound = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            eliot.Add(pound);
+            pound.HorizontalContentAlignment = HorizontalAlignment.Centered;
+            presentation.AddFoundationPiles(this, pound, FoundationBaseRank);
+            var joyce = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            eliot.Add(joyce);
+            presentation.AddTableauPiles(this, joyce);
+            return maynard;
+        }
+
+        protected override bool AllowedToPickupAtTableau(RemovePileAction action)
+        {
+            return Action.IsActingOnFaceUpTopCard(action);
+        }
+
+        protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
+        {
+            // An empty tableau takes a card only from the stock, and never a card of the base
+            // rank.
+            return action.SourcePile.Location.Matches("stock") && action.PileBeingMoved.BottomCard.Rank != FoundationBaseRank;
+        }
+
+        protected override bool AllowedToBuildNonEmptyTableau(MovePileAction action)
+        {
+            // Base-rank cards never go to a tableau, and cards never move between tableaus.
+            return base.AllowedToBuildNonEmptyTableau(action)
+                   && action.PileBeingMoved.BottomCard.Rank != FoundationBaseRank
+                   && !action.SourcePile.Location.Matches("tableau.*");
+        }
+
+        protected override void PrepareDealScript(DealScript script)
+        {
+            script.DealRemainingFaceUpTo("stock");
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using CardPlay.Model;
+using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel.Actions;
+
+namespace CardPlay.DemoPack.Games.SlyFoxVariants
+{
+    public class Colorado : Twenty
+    {
+        public Colorado()
+        {
+            // Setting manual mode turns off the click-to-deal behaviour inherited from Twenty.
+            ManualDeal = true;
+        }
+
+        protected override void PrepareDealScript(DealScript script)
+        {
+            script.DealToEach(NamesOfTableaus, "up");
+            // The rest of the cards go face up to the deal target so they can be played one at a
+            // time.
+            script.DealRemainingFaceUpTo(NameOfDealTarget);
+        }
+
+        protected override bool AllowedToBuildNonEmptyTableau(MovePileAction action)
+        {
+            // Only a card from the deal target may be placed on an occupied tableau.
+            return action.SourcePile.Location.Path == NameOfDealTarget;
+        }
+
+        protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
+        {
+            // An emptied tableau is never built on directly, so it stays empty until the base
+            // class refills it.
+            return false;
+        }
+   }
+}
