@@ -18,8 +18,8 @@ namespace CardPlay.Client.ViewModels
     {
         public CardViewModel(ITreeNode parent, Card card)
         {
-            Contract.Requires<ArgumentNullException>(parent != null);
-            Contract.Requires<ArgumentNullException>(card != null);
+            Guard.Against<ArgumentNullException>(parent == null, "parent");
+            Guard.Against<ArgumentNullException>(card == null, "card");
 
             _card       = card;
             ParentNode  = parent;

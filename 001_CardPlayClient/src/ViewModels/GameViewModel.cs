@@ -28,7 +28,7 @@ namespace CardPlay.Client.ViewModels
         /// </summary>
         public static GameViewModel Create(IGameDescriptor provider, IRandomNumberSequence series)
         {
-            Contract.Requires<ArgumentNullException>(provider != null, "provider");
+            Guard.Against<ArgumentNullException>(provider == null, "provider");
 
             var game = provider.CreateInstance();
 

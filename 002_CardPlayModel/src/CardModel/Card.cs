@@ -31,7 +31,7 @@ namespace CardPlay.Model.CardModel
         /// </param>
         public Card(CardFace face, int backDesign = 0)
         {
-            Contract.Requires<ArgumentNullException>(face != null, "face");
+            Guard.Against<ArgumentNullException>(face == null, "face");
 
             // New cards always start face down.
             _orientation = CardOrientation.FaceDown;

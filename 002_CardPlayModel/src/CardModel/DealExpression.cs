@@ -11,8 +11,8 @@ namespace CardPlay.Model.CardModel
 
         public static string ForOrientation(CardOrientation orientation)
         {
-            // Any orientation other than Face yields "down".
-            return orientation == CardOrientation.Face ? Up : Down;
+            // Any orientation other than FaceUp yields "down".
+            return orientation == CardOrientation.FaceUp ? Up : Down;
         }
 
         public static string ForRemainingCards(CardOrientation orientation, int atStep = 20)

@@ -21,8 +21,8 @@ namespace CardPlay.Model.CardModel
         /// </summary>
         /// <param name="context">The <see cref="IDealContext" /> actions are executed against.</param>
         /// <returns>
-        ///   <c>true</c> if there are more steps in the script, <c>false</c> if the script has completed and there are no
-        ///   more steps remaining to be executed.
+        ///   <c>true</c> if the script has completed and there are no more steps remaining to be executed, <c>false</c>
+        ///   if there are more steps in the script.
         /// </returns>
         bool Execute(IDealContext context);
     }

@@ -30,7 +30,7 @@ namespace CardPlay.Model.CardModel
 
         public DealSequence(IEnumerable<IDealAction> actions)
         {
-            Contract.Requires<ArgumentNullException>(actions != null);
+            Guard.Against<ArgumentNullException>(actions == null, "actions");
 
             _script = new List<IDealAction>();
             _script.AddRange(actions);
@@ -38,7 +38,7 @@ namespace CardPlay.Model.CardModel
         
         public DealSequence(string target, string script)
         {
-            Contract.Requires<ArgumentNullException>(target != null, "target");
+            Guard.Against<ArgumentNullException>(target == null, "target");
             
             _script = new List<IDealAction>();
             uint step = 0;

@@ -25,8 +25,8 @@ namespace CardPlay.Model.CardModel
         /// </param>
         public Dealer(IList<Card> deck, Action<Card, string> dealAction)
         {
-            Contract.Requires<ArgumentNullException>(deck != null);
-            Contract.Requires<ArgumentNullException>(dealAction != null);
+            Guard.Against<ArgumentNullException>(deck == null, "deck");
+            Guard.Against<ArgumentNullException>(dealAction == null, "dealAction");
 
             _deck = deck;
             _dealAction = dealAction;
@@ -38,10 +38,10 @@ namespace CardPlay.Model.CardModel
         {
             if (script != null)
             {
-                // Step grows only after Execute reports more to do, so the final step is not
-                // counted. It is also never reset between Deal calls, and the first step runs with
-                // Step 0.
-                while (script.Execute(this))
+                // Step grows after each pass that leaves the script unfinished, so the final step
+                // is not counted. It is also never reset between Deal calls, and the first step
+                // runs with Step 0.
+                while (!script.Execute(this))
                     ++Step;
             }
         }
@@ -62,8 +62,8 @@ namespace CardPlay.Model.CardModel
         /// <inheritdoc />
         void IDealContext.DealCard(Predicate<CardFace> selectCard, CardOrientation orientation, string toPile)
         {
-            Contract.Requires<ArgumentNullException>(selectCard != null, "cardSelector != null");
-            Contract.Requires<ArgumentNullException>(toPile != null, "toPile != null");
+            Guard.Against<ArgumentNullException>(selectCard == null, "cardSelector != null");
+            Guard.Against<ArgumentNullException>(toPile == null, "toPile != null");
 
             // The first match in deck order is dealt. If no card matches, an
             // InvalidOperationException is thrown.
@@ -76,8 +76,8 @@ namespace CardPlay.Model.CardModel
         /// <inheritdoc />
         void IDealContext.DealCard(Predicate<CardFace> selectCard, CardOrientation orientation, Func<Card, string> targetSelector)
         {
-            Contract.Requires<ArgumentNullException>(selectCard != null, "cardSelector != null");
-            Contract.Requires<ArgumentNullException>(targetSelector != null, "targetSelector != null");
+            Guard.Against<ArgumentNullException>(selectCard == null, "cardSelector != null");
+            Guard.Against<ArgumentNullException>(targetSelector == null, "targetSelector != null");
 
             var card = _deck.FirstOrDefault(item => selectCard(item));
             Guard.Against<InvalidOperationException>(card == null, "No matching card exists in the deck.");

@@ -115,7 +115,7 @@ namespace CardPlay.Model.GameModel
         {
             get { return _cardsPerDeal; }
             // Zero or negative counts are rejected.
-            protected set { Contract.Requires<ArgumentOutOfRangeException>(value > 0, "CardsPerDeal"); _cardsPerDeal = value; }
+            protected set { Guard.Against<ArgumentOutOfRangeException>(value <= 0, "CardsPerDeal"); _cardsPerDeal = value; }
         }
 
         /// <summary>
@@ -248,8 +248,9 @@ namespace CardPlay.Model.GameModel
             Regulations = CreateRegulations();
 
             // CardsAtStart is read before the dealer runs, because the guard below expects the
-            // dealer to empty this deck list.
-            var deck = CardsInInitialDeal.ToList().Shuffle(randomSeries.Next);
+            // dealer to empty this deck list. Shuffle asks for an index up to n inclusive, and Next
+            // takes an exclusive bound.
+            var deck = CardsInInitialDeal.ToList().Shuffle(n => randomSeries.Next(n + 1));
             CardsAtStart = deck.Count;
             // Each location from the script is a pile name; a name not among InitialPileNames
             // gives a null pile here and the deal throws.
@@ -353,7 +354,7 @@ namespace CardPlay.Model.GameModel
         {
             get { return _maximumDeals; }
             // 0 and 1 behave alike, since the initial deal already sets TotalDeals to 1.
-            set { Contract.Requires<ArgumentException>(value == null || value >= 0, "RedealLimit"); _maximumDeals = value; }
+            set { Guard.Against<ArgumentException>(!(value == null || value >= 0), "RedealLimit"); _maximumDeals = value; }
         }
 
         /// <summary>
@@ -467,9 +468,9 @@ namespace CardPlay.Model.GameModel
             if (action != null && Regulations.Permit(action))
                 yield return action;
 
-            action = QueryActionAt(partLocation);
-            if (action != null)
-                yield return action;
+            var queriedAction = QueryActionAt(partLocation);
+            if (queriedAction != null)
+                yield return queriedAction;
         }
 
         protected virtual void OnTransactionEnding() { }

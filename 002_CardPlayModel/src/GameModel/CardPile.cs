@@ -119,7 +119,7 @@ namespace CardPlay.Model.GameModel
         {
             get
             {
-                Contract.Requires<InvalidOperationException>(!IsEmpty, "TopIndex called for empty pile.");
+                Guard.Against<InvalidOperationException>(IsEmpty, "TopIndex called for empty pile.");
 
                 return Count - 1;
             }
@@ -136,7 +136,7 @@ namespace CardPlay.Model.GameModel
         {
             get
             {
-                Contract.Requires<InvalidOperationException>(!IsEmpty, "BottomIndex called for empty pile.");
+                Guard.Against<InvalidOperationException>(IsEmpty, "BottomIndex called for empty pile.");
 
                 return 0;
             }
@@ -201,7 +201,7 @@ namespace CardPlay.Model.GameModel
         /// </returns>
         public Card CardAt(int position)
         {
-            Contract.Requires<ArgumentOutOfRangeException>(position >= 0 && position < Count, "position");
+            Guard.Against<ArgumentOutOfRangeException>(!(position >= 0 && position < Count), "position");
 
             return _components[position];
         }
@@ -213,7 +213,7 @@ namespace CardPlay.Model.GameModel
 
         public bool Contains(CardFace face)
         {
-            Contract.Requires<ArgumentNullException>(face != null, "face");
+            Guard.Against<ArgumentNullException>(face == null, "face");
 
             return _components.Any(card => card.Face == face);
         }
@@ -226,7 +226,7 @@ namespace CardPlay.Model.GameModel
 
         public CardPile SubPile(int start, int end)
         {
-            Contract.Requires<ArgumentOutOfRangeException>(start <= Count);
+            Guard.Against<ArgumentOutOfRangeException>(start > Count, "start");
 
             // The end is clamped to Count, so the number taken is min(end, Count) - start. With
             // Count 5, SubPile(2, 10) takes 3 cards, at positions 2, 3 and 4.
@@ -371,7 +371,7 @@ namespace CardPlay.Model.GameModel
         /// </summary>
         public void RemoveCard(Card card)
         {
-            Contract.Requires<ArgumentNullException>(card != null, "card");
+            Guard.Against<ArgumentNullException>(card == null, "card");
 
             // A card that is not found gives index -1, which fails the RemoveCards index
             // precondition.
@@ -404,8 +404,8 @@ namespace CardPlay.Model.GameModel
         /// </precondition>
         public void RemoveCards(int index, int count)
         {
-            Contract.Requires<ArgumentOutOfRangeException>(index >= 0 && index < Count, "index");
-            Contract.Requires<ArgumentException>(index + count <= Count, "count");
+            Guard.Against<ArgumentOutOfRangeException>(!(index >= 0 && index < Count), "index");
+            Guard.Against<ArgumentException>(!(index + count <= Count), "count");
 
             // Copy the cards before RemoveRange so the event can carry the cards that were
             // removed.

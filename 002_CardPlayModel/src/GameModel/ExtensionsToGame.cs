@@ -20,7 +20,7 @@ namespace CardPlay.Model.GameModel
         {
             StateOfPlay state = game.StateOfPlay;
             // GameOver counts as playable, so only the remaining states report false.
-            return state == StateOfPlay.NewGame || state == StateOfPlay.InProgress || state == StateOfPlay.GameOver;
+            return state == StateOfPlay.NotStarted || state == StateOfPlay.InProgress || state == StateOfPlay.GameOver;
         }
 
         /// <summary>

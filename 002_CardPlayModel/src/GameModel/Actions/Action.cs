@@ -1,6 +1,5 @@
 using System.Linq;
 using CardPlay.Model.CardModel;
-using CardPlay.Model.GameModel.Configuration;
 
 namespace CardPlay.Model.GameModel.Actions
 {

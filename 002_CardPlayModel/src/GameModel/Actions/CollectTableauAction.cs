@@ -16,7 +16,7 @@ namespace CardPlay.Model.GameModel.Actions
 	{
         public CollectTableauAction(CardGame cardGame, PartLocation targetLocation)
 		{
-            Contract.Requires<ArgumentNullException> (cardGame != null, "game");
+            Guard.Against<ArgumentNullException>(cardGame == null, "game");
 
             // source piles are 'tableau\d*
             // empty piles are ignored...

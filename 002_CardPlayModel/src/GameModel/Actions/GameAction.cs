@@ -49,7 +49,7 @@ namespace CardPlay.Model.GameModel.Actions
         {
             // A null game throws ArgumentNullException when contract checks are on; the location
             // is stored as given.
-            Contract.Requires<ArgumentNullException>(cardGame != null, "game");
+            Guard.Against<ArgumentNullException>(cardGame == null, "game");
             _game = cardGame;
             // Location has a private setter, so this constructor is the only place it is set.
             Location = location;

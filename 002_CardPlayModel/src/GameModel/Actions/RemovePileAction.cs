@@ -1,21 +1,29 @@
 namespace CardPlay.Model.GameModel.Actions
 {
-    /// <summary>
-    /// Empties the pile at Location but keeps the pile object in place.
-    /// </summary>
-    public class RemovePileAction : GameAction, IPileAction
+    public class RemovePileAction : PileAction
     {
         #region Construction
         
         public RemovePileAction(CardGame cardGame, PartLocation location)
             : base(cardGame, location)
         {
-            SourcePile = new CardPile();
+            PileBeingRemoved = TopPile;
+        }
+
+        public RemovePileAction(CardGame cardGame, PartLocation location, int count)
+            : base(cardGame, location)
+        {
+            // SubPile gets start and end positions: index 2 with count 3 passes 2 and 5.
+            PileBeingRemoved = SourcePile.SubPile(location.Index, location.Index + count);
         }
 
         #endregion Construction
         #region Properties
 
+        /// <summary>
+        /// The cards from Location up, captured at construction. SourcePile, from PileAction, is
+        /// the pile they are taken from.
+        /// </summary>
         public CardPile PileBeingRemoved
         {
             get;
@@ -26,36 +34,17 @@ namespace CardPlay.Model.GameModel.Actions
 
         #region Behavior
 
-        /// <summary>
-        /// Executes the <see cref="GameAction" />, if the <see cref="CardGame" /> is in progress.
-        /// </summary>
         protected override void OnExecute()
         {
-            // Captured on execute and null until then.
-            PileBeingRemoved = CardGame.PileAt(Location);
-            // The snapshot is taken before Clear. Reverse copies it back into the same pile
-            // object.
-            SourcePile.CopyOf(PileBeingRemoved);
-            PileBeingRemoved.Clear();
+            CardGame.PileAt(Location).RemoveCards(Location.Index, PileBeingRemoved.Count);
         }
 
-        /// <summary>
-        /// Reverses the <see cref="GameAction" />, if the <see cref="CardGame" /> is in progress.
-        /// </summary>
         protected override void OnReverse()
         {
-            PileBeingRemoved.CopyOf(SourcePile);
+            // Reverse puts the same cards back at the same index.
+            CardGame.PileAt(Location).InsertCards(Location.Index, PileBeingRemoved);
         }
 
-        #endregion
-
-        #region Support
-
-        /// <summary>
-        /// Takes a snapshot of the target 
-        /// </summary>
-        public CardPile SourcePile;
-                
         #endregion
     }
 }

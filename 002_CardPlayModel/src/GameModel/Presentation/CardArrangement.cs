@@ -17,7 +17,7 @@ namespace CardPlay.Model.GameModel.Presentation
         /// <returns>An array containing the offsets of the cards in the pile.</returns>
         public static Size[] StackTower(CardPile pile, LayoutMetrics metrics)
         {
-            Contract.Requires<ArgumentNullException>(pile != null, "pile");
+            Guard.Against<ArgumentNullException>(pile == null, "pile");
 
             Size stackingOffsetInCards = new Size(2, 1);
 
@@ -162,7 +162,7 @@ namespace CardPlay.Model.GameModel.Presentation
         /// </remarks>
         public static Size[] GetStackedCardPlacement(CardPile pile, Size stackingOffsetOnFaceUpCard, Size stackingOffsetOnFaceDownCard)
         {
-            Contract.Requires<ArgumentNullException>(pile != null, "pile");
+            Guard.Against<ArgumentNullException>(pile == null, "pile");
 
             // The array is freshly zeroed, so card 0 sits at (0,0) and starting at index 1 builds
             // every later offset from it.
@@ -186,10 +186,10 @@ namespace CardPlay.Model.GameModel.Presentation
         /// </remarks>
         public static Size[] SetStackedCardPlacement(Size[] points, CardPile pile, int startIndex, Size stackingOffsetOnFaceUpCard, Size stackingOffsetOnFaceDownCard)
         {
-            Contract.Requires<ArgumentNullException>(pile != null, "pile");
+            Guard.Against<ArgumentNullException>(pile == null, "pile");
             // startIndex must be at least 1 because the loop reads points[i - 1] and the card at i
             // - 1. Zero would read index -1.
-            Contract.Requires<ArgumentOutOfRangeException>(startIndex > 0, "startIndex");
+            Guard.Against<ArgumentOutOfRangeException>(startIndex <= 0, "startIndex");
 
             // The array is written only up to pile.Count - 1, so points must hold at least
             // pile.Count elements. Entries below startIndex are left unchanged.
