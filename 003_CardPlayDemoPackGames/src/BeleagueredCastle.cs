@@ -29,7 +29,7 @@ namespace CardPlay.DemoPack.Games {
 			                            presentation.Metrics.CardSize.Height);
 
 			var page = new SideBySideLayout {
-			                                Direction = SpreadDirection.Across,
+			                                Direction = SpreadDirection.Horizontal,
 			                                HorizontalContentAlignment = HorizontalAlignment.Center,
 			                                VerticalContentAlignment = VerticalAlignment.Bottom,
 			                                MinimumSpacing = presentation.Metrics.MinSpacingAcross,
@@ -42,10 +42,10 @@ namespace CardPlay.DemoPack.Games {
 			// The left tableaus fan right to left and align right, so their top cards sit next to
 			// the foundation column in the middle.
 			var traits1 = new VisualTraits {
-			                               	EmptyCue = () => EmptyPileCue.ShowDottedOutline,
+			                               	EmptyCue = () => EmptyPileCue.Outlined,
 			                               	Arrangement = CardArrangement.StackRightToLeft,
 			                               	HorizontalAlignment = HorizontalAlignment.Right,
-			                               	ContentFit = ContentFit.StackAny,
+			                               	ContentFit = ContentFit.FitWidth,
 			                               };
 			stack.MinimumSize = minPileSize;
 
@@ -63,9 +63,9 @@ namespace CardPlay.DemoPack.Games {
 				page.Add(stack);
 
 				var traits2 = new VisualTraits {
-				                               	EmptyCue = () => EmptyPileCue.ShowDottedOutline,
+				                               	EmptyCue = () => EmptyPileCue.Outlined,
 				                               	Arrangement = CardArrangement.StackLeftToRight,
-				                               	ContentFit = ContentFit.StackAny,
+				                               	ContentFit = ContentFit.FitWidth,
 				                               };
 				stack.MinimumSize = minPileSize;
 
@@ -84,7 +84,7 @@ namespace CardPlay.DemoPack.Games {
 
 		private static SideBySideLayout CreateColumnLayout(IPresentationContext presentation) {
 			var stack = new SideBySideLayout {
-			                                 	Direction = SpreadDirection.Down,
+			                                 	Direction = SpreadDirection.Vertical,
 			                                 	MinimumSpacing = presentation.Metrics.MinSpacingDown,
 			                                 	VerticalContentAlignment = VerticalAlignment.Top,
 			                                 };

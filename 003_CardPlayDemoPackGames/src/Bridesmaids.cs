@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Presentation;
 
 namespace CardPlay.DemoPack.Games
 {
+    [Game("d29ddabc-7538-4c9a-8b86-e585b85bba86", "Osmosis", 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Bridesmaids : Osmosis
     {
         public Bridesmaids()

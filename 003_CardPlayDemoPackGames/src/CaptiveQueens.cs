@@ -16,6 +16,7 @@ namespace CardPlay.DemoPack.Games
 	/// Queens are stripped from the deck and placed in the reserve; the game is won once the
 	/// reserve is empty.
 	/// </summary>
+	[Game("04e7f9c6-b77c-40a8-94c5-4dd23f35dfba", "Captive Queens", 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
 	public class CaptiveQueens : StandardCardGame
 	{
 		public CaptiveQueens()
@@ -48,7 +49,7 @@ namespace CardPlay.DemoPack.Games
 		{
 			SideBySideLayout top = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
 
-			top.Add(presentation.CreateStockWasteLayout(this, SpreadDirection.Right));
+			top.Add(presentation.CreateStockWasteLayout(this, SpreadDirection.Horizontal));
 
 			var grid = new UniformGridLayout { Columns = 3, Rows = 3 };
 			top.Add(grid);

@@ -16,6 +16,7 @@ namespace CardPlay.DemoPack.Games
     /// onto an empty tableau. A card may be removed when the top card of another tableau has
     /// the same suit and a greater rank (A is highest).
     /// </summary>
+    [Game("3eae54c1-c79f-4f80-831b-0f9a2831d069", "Firing Squad", 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class FiringSquad : StandardCardGame
     {
         /// <summary>

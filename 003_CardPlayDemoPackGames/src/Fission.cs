@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.ActionModel;
 using Theme = CardPlay.Model.GameModel.Presentation;
+using CardPlay.Model.GameModel.Presentation;
 using CardPlay.Model.GameModel.Actions;
 using Rules = CardPlay.Model.GameModel.Actions.Action;
 
@@ -13,6 +14,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games
 {
+  [Game("e49e6b3e-4d31-4e8a-b000-761ab4eca551", "Fission", 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Fission : StandardCardGame
   {
     /// <summary>
@@ -72,8 +74,8 @@ namespace CardPlay.DemoPack.Games
       var tableauStyle = new Theme.VisualTraits()
       {
         Arrangement = Theme.CardArrangement.StackSquare,
-        ContentFit = Theme.ContentFit.Grow,
-        EmptyCue = () => Theme.EmptyPileCue.Blank,
+        ContentFit = Theme.ContentFit.FitBounds,
+        EmptyCue = () => Theme.EmptyPileCue.None,
       };
 
       presentation.AddPiles(columnLayout, NamesOfTableaus, tableauStyle);
@@ -85,7 +87,7 @@ namespace CardPlay.DemoPack.Games
       {
         MinimumSize = new Size(metrics.CardSize.Width + metrics.StackingOffsetOnFaceUpCard.Width, metrics.CardSize.Height),
         Arrangement = ArrangeReserve,
-        ContentFit = Theme.ContentFit.Grow,
+        ContentFit = Theme.ContentFit.FitBounds,
         EmptyCue = null,
       };
 

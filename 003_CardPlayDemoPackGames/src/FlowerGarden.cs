@@ -9,6 +9,7 @@ namespace CardPlay.DemoPack.Games
     /// <summary>
     /// The reserve takes 16 face-up cards and six tableaus take six each: 16 + 36 = 52.
     /// </summary>
+    [Game("c9d3684a-4ee3-46c4-ae08-3b74d873ad9d", FlowerGarden.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.Within5To10Minutes)]
     public class FlowerGarden : StandardCardGame
     {
         public const string FamilyName = "Flower Garden";
@@ -23,25 +24,25 @@ namespace CardPlay.DemoPack.Games
 
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var stockRow = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
-            stockRow.HorizontalContentAlignment = HorizontalAlignment.Centered;
-            var reserveRow = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
-            reserveRow.HorizontalContentAlignment = HorizontalAlignment.Centered;
+            var stockRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
+            stockRow.HorizontalContentAlignment = HorizontalAlignment.Center;
+            var reserveRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
+            reserveRow.HorizontalContentAlignment = HorizontalAlignment.Center;
             // The reserve is spread left to right and fitted to its row so all 16 cards stay
             // visible.
             reserveRow.Add(presentation.CreatePileVisual("reserve", new VisualTraits
                                                                     {
                                                                         Arrangement = CardArrangement.StackLeftToRight,
-                                                                        ContentFit = ContentFit.FitToParent
+                                                                        ContentFit = ContentFit.FitWidth
                                                                     }));
 
-            var tableauRow = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var tableauRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             // Foundations show the ace as their base cue.
             presentation.AddFoundationPiles(this, stockRow, Rank.Ace);
             presentation.AddTableauPiles(this, tableauRow);
 
-            var theEntireDisplay = presentation.CreateColumnLayout(VerticalAlignment.Stretched);
-            theEntireDisplay.HorizontalContentAlignment = HorizontalAlignment.Centered;
+            var theEntireDisplay = presentation.CreateColumnLayout(VerticalAlignment.Stretch);
+            theEntireDisplay.HorizontalContentAlignment = HorizontalAlignment.Center;
             theEntireDisplay.Add(stockRow);
             theEntireDisplay.Add(reserveRow);
             theEntireDisplay.Add(tableauRow);

@@ -22,6 +22,7 @@ namespace CardPlay.DemoPack.Games
     //  Only the face-up top card of a tableau pile can be picked up. A foundation is built in suit, and a card may
     //  only be played to a foundation after the first one when the preceding foundation holds a card of the same rank.
     //  When a tableau card is moved, the card beneath it is turned face-up.
+    [Game("1ca6b0e8-50f8-44e7-8ff9-6cd6c4f42423", "Osmosis", 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Osmosis : StandardCardGame
     {
         /// <summary>
@@ -49,12 +50,12 @@ namespace CardPlay.DemoPack.Games
             {
                 MaximumSpacing = metrics.MaxSpacingAcross,
                 MinimumSpacing = metrics.MaxSpacingAcross,
-                HorizontalContentAlignment = HorizontalAlignment.Middle,
+                HorizontalContentAlignment = HorizontalAlignment.Center,
                 VerticalContentAlignment = VerticalAlignment.Top
             };
 
             // First column - the Stock and Waste 
-            var firstCol = new SideBySideLayout { Direction = SpreadDirection.Right };
+            var firstCol = new SideBySideLayout { Direction = SpreadDirection.Horizontal };
             // The three columns are added in order: stock and waste, then tableaus, then
             // foundations.
             layout.Add(firstCol);

@@ -14,6 +14,7 @@ namespace CardPlay.DemoPack.Games
     /// alternating-color (red/black) descending-face sequences and onto foundations in same-color
     /// ascending-face sequences. It allows no redeals.
     /// </summary>
+    [Game("e9b680f0-8de7-4807-a283-6eed94ba4e0f", "Rouge et Noir", 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.MoreThan10Minutes)]
     public class RougeEtNoir : StandardCardGame
     {
         /// <summary>

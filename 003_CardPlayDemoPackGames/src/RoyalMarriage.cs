@@ -13,6 +13,7 @@ namespace CardPlay.DemoPack.Games
     /// <summary>
     /// Represents the Royal Marriage game.
     /// </summary>
+    [Game("29d66f7e-a39d-497a-9934-601ef30241a0", "Royal Marriage", 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class RoyalMarriage : StandardCardGame
         {
         #region Building Blocks
@@ -57,7 +58,7 @@ namespace CardPlay.DemoPack.Games
             VisualTraits wasteStyle = new VisualTraits
                 {
                 Arrangement = CardArrangement.StackLeftToRight,
-                ContentFit = ContentFit.Natural
+                ContentFit = ContentFit.FitWidth
                 };
 
             columns.Add (presentation.CreatePileVisual ("waste", wasteStyle));

@@ -10,6 +10,7 @@ using System.ComponentModel.Composition;
 
 namespace CardPlay.DemoPack.Games
 {
+    [Game("0cc44f62-8e5f-4fb8-bf20-9b2d585223d6", "Simplex", 1, LevelOfSkill.ChanceOnly, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Simplex : StandardCardGame
     {
         public Simplex()

@@ -62,13 +62,16 @@ namespace CardPlay.Model.CardModel
             return action;
         }
 
-        /// <summary>Returns false while the dealer is still before Step; true once the cards are dealt.</summary>
+        /// <summary>
+        /// Returns false while the dealer is still before Step; true once the cards are dealt. The
+        /// deal stops early when the deck runs out, so a script may ask for more than is left.
+        /// </summary>
         public bool Execute(IDealContext context)
         {
             if (context.Step < Step)
                 return false;
 
-            for (var n = 0; n < Repeat && !(Repeat == AllRemaining && context.IsDeckEmpty); ++n)
+            for (var n = 0; n < Repeat && !context.IsDeckEmpty; ++n)
                 context.DealCard(Selector, Orientation, Target);
 
             return true;

@@ -480,7 +480,7 @@ namespace CardPlay.Model.GameModel
             return IsRedealPossible ? EmptyPileCue.Redeal : EmptyPileCue.NoRedeal;
         }
 
-        protected VisualTraits CreateStockStyle(LayoutMetrics metrics)
+        protected internal VisualTraits CreateStockStyle(LayoutMetrics metrics)
         {
             var style = StandardStyles.Stock;
             // The stock's minimum size leaves room around one card: an 80 x 112 card gives 100 x

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -5,9 +6,10 @@ namespace CardPlay.Model.Layout
 {
     /// <summary>
     /// A layout area that holds child sites and places them as a block within its bounds by its
-    /// content alignment.
+    /// content alignment. It enumerates its children, so they can be given in a collection
+    /// initializer.
     /// </summary>
-    public class CompositeLayout : LayoutArea
+    public class CompositeLayout : LayoutArea, IEnumerable<ILayoutSite>
     {
         private readonly List<ILayoutSite> _children = new List<ILayoutSite>();
 
@@ -31,6 +33,16 @@ namespace CardPlay.Model.Layout
             child.Parent = this;
             _children.Add(child);
             return child;
+        }
+
+        public IEnumerator<ILayoutSite> GetEnumerator()
+        {
+            return _children.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }

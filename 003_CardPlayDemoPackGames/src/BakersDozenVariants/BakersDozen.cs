@@ -8,6 +8,7 @@ using System.Collections.Generic;
 
 namespace CardPlay.DemoPack.Games.BakersDozenVariants
 {
+  [Game("4c14c8c6-c63d-4ff5-a1b9-6ea216552668", GoodMeasure.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class BakersDozen : GoodMeasure
   {
     public BakersDozen()

@@ -5,6 +5,7 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
     /// <summary>
     /// Baker's Dozen variant using two decks (and eight foundations).
     /// </summary>
+    [Game("4b51b195-06f9-41ab-9d55-451697839551", GoodMeasure.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class BakersDozenTwoDecks : BakersDozen
     {
         /// <summary>

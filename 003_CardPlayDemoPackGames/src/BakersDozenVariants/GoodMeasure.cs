@@ -10,6 +10,7 @@ using CardPlay.DemoPack.Games.KlondikeVariants;
 
 namespace CardPlay.DemoPack.Games.BakersDozenVariants
     {
+    [Game("474d7c80-a5cd-4aa3-b4ec-a3010d109548", GoodMeasure.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class GoodMeasure : Canister
         {
         public const string FamilyName = "Baker's Dozen";

@@ -6,6 +6,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.BakersDozenVariants
 {
+  [Game("8d1a3e25-f429-4131-b17d-3c9e7e5e37c4", GoodMeasure.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class SpanishPatience : BakersDozen
   {
     /// <summary>

@@ -8,6 +8,7 @@ using CardPlay.Model.Primitives;
 
 namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
 {
+  [Game("44b3572f-b30b-406e-ac38-6f79dd92f943", BeleagueredCastle.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class BeleagueredCastle : StandardCardGame
   {
     #region Shared state
@@ -37,7 +38,7 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
       // All panels side-by-side.
       var top = new SideBySideLayout
       {
-        Direction = SpreadDirection.Forward,
+        Direction = SpreadDirection.Horizontal,
         HorizontalContentAlignment = HorizontalAlignment.Center,
         VerticalContentAlignment = VerticalAlignment.Center,
         MinimumSpacing = presentation.Metrics.MinSpacingAcross
@@ -51,10 +52,10 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
       // Declare each tableau piles.
       var tableaus_1234 = new VisualTraits
       {
-        EmptyCue = () => EmptyPileCue.Invisible,
+        EmptyCue = () => EmptyPileCue.None,
         Arrangement = CardArrangement.StackRightToLeft,
         HorizontalAlignment = HorizontalAlignment.Stretch,
-        ContentFit = ContentFit.MinimumSize
+        ContentFit = ContentFit.Ignore
       };
       leftSide.MinimumSize = minColumnSize;
       presentation.AddPiles(leftSide, new[] { "tableau.1", "tableau.2", "tableau.3", "tableau.4" }, tableaus_1234);
@@ -73,9 +74,9 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
       // Declare each tableau piles.
       var tableaus_5678 = new VisualTraits
       {
-        EmptyCue = () => EmptyPileCue.Invisible,
+        EmptyCue = () => EmptyPileCue.None,
         Arrangement = CardArrangement.StackLeftToRight,
-        ContentFit = ContentFit.MinimumSize
+        ContentFit = ContentFit.Ignore
       };
       rightSide.MinimumSize = minColumnSize;
       presentation.AddPiles(rightSide, new[] { "tableau.5", "tableau.6", "tableau.7", "tableau.8" }, tableaus_5678);
@@ -103,7 +104,7 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
     {
       return new SideBySideLayout
       {
-        Direction = SpreadDirection.Down,
+        Direction = SpreadDirection.Vertical,
         MinimumSpacing = presentation.Metrics.MinSpacingDown,
         VerticalContentAlignment = VerticalAlignment.Top
       };

@@ -9,6 +9,7 @@ using CardPlay.Model.Primitives;
 
 namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
 {
+  [Game("4cff276e-c1f3-4d03-b061-0020e46134cf", BeleagueredCastle.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Chessboard : BeleagueredCastle
   {
     #region Configuring

@@ -6,6 +6,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
 {
+    [Game("cba9387f-7c65-44a9-ae72-35dd7431ec5d", BeleagueredCastle.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Citadel : BeleagueredCastle
     {
         protected override IDealAction CreateDealScript()
@@ -41,7 +42,7 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
                 // foundation.
                 for (var counter = 0; counter < 6; counter++)
                 {
-                    context.DealCard(CardFaceSpecification.Any, CardOrientation.FaceDown, SelectTarget);
+                    context.DealCard(CardFaceSpecification.Any, CardOrientation.FaceUp, SelectTarget);
                 }
 
                 return true;

@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
 {
+    [Game("e7f0eb78-3714-4eb5-9569-49eb6894fedb", BeleagueredCastle.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class StreetsAndAlleys : BeleagueredCastle
     {
         protected override void PrepareDealScript(DealScript script)

@@ -13,6 +13,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
     /// <para>Cards are built on top of four cards at start for foundation, but you can start more than one foundation
     /// if you have a matching card from the foundation in your hand. Also, you can place cards directly in the foundation.</para>
     /// </remarks>
+    [Game("728a4796-284b-4691-b2e7-235a651c255e", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
     public class Acme : Canfield
     {
         public Acme()

@@ -1,7 +1,9 @@
 using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.CanfieldVariants
 {
+	[Game("0740092a-13d2-477a-b58b-9fc1b1611a03", Canfield.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
 	public class AmericanToad : Canfield
 	{
 		public AmericanToad()

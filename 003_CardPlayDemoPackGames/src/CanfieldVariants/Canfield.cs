@@ -11,6 +11,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
   /// Represents the rules and switchable aspects of the "Canfield" game family.
   /// </summary>
   /// <remarks>Written from the description on http://en.wikipedia.org/wiki/Canfield_(solitaire).</remarks>
+  [Game("5421e604-f590-4d95-9389-e2680893f9b0", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
   public class Canfield : StandardCardGame
   {
     /// <summary>
@@ -36,7 +37,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
     /// <param name="presentation">The presentation context object that facillitates the task.</param>
     public override CardPlay.Model.Layout.ILayoutSite CreatePresentation(IPresentationContext presentation)
     {
-      var spread = SpreadDirection.Right;
+      var spread = SpreadDirection.Horizontal;
 
       // There are two columns: stock, waste and reserve on the left, and foundations over tableaus
       // on the right.

@@ -6,6 +6,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.CanfieldVariants
 {
+  [Game("199786a2-6b8b-426d-96b1-96f545293cee", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
   public class Chameleon : Canfield
   {
 

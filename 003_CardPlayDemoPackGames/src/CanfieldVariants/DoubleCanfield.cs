@@ -7,6 +7,7 @@ using System.ComponentModel.Composition;
 
 namespace CardPlay.DemoPack.Games.CanfieldVariants
 {    
+    [Game("b999607c-9b45-45e6-bc81-a637610c28de", Canfield.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
     public class DoubleCanfield : Canfield
     {
         public DoubleCanfield()

@@ -8,6 +8,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.CanfieldVariants
 {
+  [Game("00d8388d-9693-4d4d-925c-0928f4e61529", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
   public class Goldfield : Canfield
   {
     #region Constructing

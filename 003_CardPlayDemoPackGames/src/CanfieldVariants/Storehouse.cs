@@ -10,6 +10,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
     ///   * Tableau are built down in the same suit.
     ///   * Number of deals allowed is three.
     /// </summary>
+    [Game("d3c99c52-2174-467d-9995-ea9c6cbdf7f1", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
     public class Storehouse : Canfield
     {
         /// <summary>

@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.CanfieldVariants
 {
+  [Game("c1291d08-886f-4409-b55a-c815b5bae9fd", Canfield.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Hard, DurationOfPlay.LessThan5Minutes)]
   public class SuperiorCanfield : Canfield
   {
     public SuperiorCanfield()

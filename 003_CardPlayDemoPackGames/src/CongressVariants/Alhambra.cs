@@ -6,6 +6,7 @@ using CardPlay.Model.GameModel.Presentation;
 
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
+    [Game("66006d01-5410-4b40-9941-adedc46bd322", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Alhambra : Congress
     {
         public Alhambra()
@@ -63,7 +64,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
             // Refuses building on a foundation started by the other deck.
-            return Action.IsBuildingTwoDeckFoundation(action, refusesOnFoundationByOtherDeck: true);
+            return Action.IsBuildingTwoDeckFoundation(action, alternateDirection: true);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using CardPlay.Model.ActionModel;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel;
 using CardPlay.Model.GameModel.Actions;
-using CardPlay.Model.GameModel.Metadata;
 using CardPlay.Model.GameModel.Presentation;
 using CardPlay.Model.Layout;
 using CardPlay.Model.Primitives;
@@ -12,6 +11,7 @@ using CardPlay.Model.Primitives;
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
     /// <summary>A game called <em>Babette</em>.</summary>
+    [Game("1ff74d1f-8749-49ea-bc06-5ce8f9d835e6", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Babette : StandardCardGame
     {
         /// <summary>
@@ -38,9 +38,9 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         {
             var foundations = presentation.CreateRowLayout(HorizontalAlignment.Center);
 
-            presentation.AddPiles(foundations, PilesNamed(NamesOfFoundations.Take(4)),
+            presentation.AddPiles(foundations, PilesNamed(NamesOfFoundations.Take(4)).Select(pile => pile.Name),
                 presentation.StyleForRepeatedRankFoundation(this, Rank.Ace, 1));
-            presentation.AddPiles(foundations, PilesNamed(NamesOfFoundations.Skip(4)),
+            presentation.AddPiles(foundations, PilesNamed(NamesOfFoundations.Skip(4)).Select(pile => pile.Name),
                 presentation.StyleForRepeatedRankFoundation(this, Rank.King, 1));
 
             var tableaux = presentation.CreateRowLayout(HorizontalAlignment.Center);

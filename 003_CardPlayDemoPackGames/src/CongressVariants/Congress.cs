@@ -15,6 +15,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
     /// <para>Congress goes by the alternate name German solitaire, or simply 'solitaire'. There is a Congress with three decks, which is not this, and a Diplomat
     /// variation that is an easier win.</para>
     /// </remarks>
+    [Game("0a623d65-dd70-4daf-b6cd-2f4853375893", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Congress : StandardCardGame
     {
         public const string FamilyName = "Congress";
@@ -39,7 +40,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             presentation.AddPiles(foundationsLayout, NamesOfFoundations,
                 presentation.StyleForRepeatedRankFoundation(this, FoundationBaseRank, TotalDecks));
             SideBySideLayout tableauLayout = presentation.CreateRowLayout(HorizontalAlignment.Center);
-            presentation.AddPiles(tableauLayout, PilesNamed("tableau.*"), DefaultTableauStyle);
+            presentation.AddPiles(tableauLayout, PilesNamed("tableau.*").Select(pile => pile.Name), DefaultTableauStyle);
 
             // Three columns by two rows: stock, spacer and foundations, then waste, spacer and
             // tableaus.
@@ -47,7 +48,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             {
                 Columns = 3, Rows = 2,
                 HorizontalContentAlignment = HorizontalAlignment.Left,
-                VerticalContentAlignment = VerticalAlignment.Middle
+                VerticalContentAlignment = VerticalAlignment.Center
             };
             presentationLayout.Add(presentation.CreatePileVisual("stock",
                 presentation.StyleForStock(this)));

@@ -10,6 +10,7 @@ using Rules = CardPlay.Model.GameModel.Actions.Action;
 
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
+  [Game("9d7ed458-0f45-47e8-a8e1-f3745351c5ef", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Dieppe : Congress
   {
     public Dieppe()

@@ -1,8 +1,10 @@
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel.Actions;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
+    [Game("1349abaa-eab2-4c52-8ff2-46c3b0d0949c", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Diplomat : Congress
     {
         public Diplomat()

@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
+    [Game("15710c61-59ad-4a46-a341-63aecbadf043", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class GrantsReinforcement : Alhambra
     {
         protected override void PrepareDealScript(DealScript script)

@@ -7,6 +7,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
     /// <summary>
     /// Represents the Lady Palk solitaire game.
     /// </summary>
+    [Game("e1a3c1c8-5b16-42cd-bc22-fd247aa3f8a6", Congress.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class LadyPalk : Diplomat
         {
         #region Rules

@@ -1,9 +1,10 @@
 using CardPlay.Model.CardModel;
-using CardPlay.Model.GameModel.Metadata;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
     /// <summary>A game called <em>Ali Baba</em>.</summary>
+    [Game("63f834c3-557a-47f7-b30a-8401f15d50de", FortyThieves.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class AliBaba : NumberTen
     {
         /// <summary></summary>

@@ -7,6 +7,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
+	[Game("137a7dd3-de4c-4772-b04f-54eba0685882", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
 	public class Blockade : FortyThieves
 	{
 		public Blockade()

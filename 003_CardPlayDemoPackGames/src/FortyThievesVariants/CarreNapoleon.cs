@@ -12,6 +12,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     /// 40 Thieves variant with twelve face-up tableaus, foundations dealt 
     /// at the start, and at most three deals from the stock to the tableaus. 
     /// </summary>
+    [Game("a756f926-56ec-4b8f-b25a-5717b2f737f7", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class CarreNapoleon : NumberTen
     {
         /// <summary>

@@ -10,6 +10,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     /// 40 Thieves variant with twelve tableaus of three face-up cards, in 
     /// which empty tableaus are filled from the stock. 
     /// </summary>
+    [Game("c8a91d51-e96d-45db-b813-f5c77f127f8c", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class Corona : FortyThieves
     {
         /// <summary>

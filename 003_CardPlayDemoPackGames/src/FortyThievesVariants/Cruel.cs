@@ -9,6 +9,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     /// <summary>
     /// Represents the Cruel solitaire game.
     /// </summary>
+    [Game("57cf3c1d-1df2-46b9-8850-369dbcff62ba", FortyThieves.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class Cruel : FortyThieves
         {
         #region Building Blocks

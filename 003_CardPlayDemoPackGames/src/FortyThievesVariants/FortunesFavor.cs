@@ -3,6 +3,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
+    [Game("197d691d-77af-47aa-b9f5-0297f132ff2d", FortyThieves.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class FortunesFavor : FortyThieves
     {
         public FortunesFavor()

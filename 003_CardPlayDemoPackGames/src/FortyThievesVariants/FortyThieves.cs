@@ -17,6 +17,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
   /// <item><description>Total tableaus: number of tableau piles in the game; default is 10.</description></item>
   /// </list>
   /// </remarks>
+  [Game("378df4b5-b739-41e4-884e-8dceca6df1ac", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
   public class FortyThieves : StandardCardGame
   {
     /// <summary>

@@ -3,9 +3,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants {
     using CardPlay.Model.GameModel;
     using CardPlay.Model.GameModel.Presentation;
 
-    [DefaultDeckSpecification(Kind = DeckKind.FortyThieves)]
-    [GameClassification(Genre.Solitaire, Skill.PureLuck)]
-    [GameDescription("Lucas")]
+	[Game("02777556-08c1-4680-ba46-71d17a67aa5d", FortyThieves.FamilyName, 2, LevelOfSkill.ChanceOnly, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
 	public class Lucas : NumberTen {
 		/// <summary>
 		/// Lucas inherits the Number Ten pickup and flip rules but deals thirteen piles of three

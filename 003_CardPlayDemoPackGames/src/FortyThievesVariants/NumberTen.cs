@@ -7,9 +7,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants {
     /// Number Ten deals two face-down and two face-up cards to each tableau and builds down in
     /// alternating colours.
     /// </summary>
-    [DefaultDeckSpecification(Kind = DeckKind.FortyThieves)]
-    [GameClassification(Genre.Solitaire, Skill.PureLuck, Deal.All, "tableau.*")]
-    [GameDescription("Number Ten", "Canfield")]
+    [Game("e9db49f1-0042-4a8e-b785-3acbdb9dfdb1", FortyThieves.FamilyName, 2, LevelOfSkill.ChanceOnly, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class NumberTen : FortyThieves {
         public NumberTen() {
 			TableauDealFormat = "2 down;2 up";

@@ -3,6 +3,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
+	[Game("c2e17c4d-2cba-40d3-ab15-c8d8d99cf1f1", FortyThieves.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
 	public class Perserverance : Cruel
 	{
 		public Perserverance()

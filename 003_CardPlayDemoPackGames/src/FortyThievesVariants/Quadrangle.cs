@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
+	[Game("a05f224c-dd23-4941-bb4b-52a213105592", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
 	public class Quadrangle : TripleLine
 	{
 		public Quadrangle()

@@ -18,6 +18,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     /// <remarks>
     /// This variant description is from http://www.pagat.com/patience/red_and_black.html.
     /// </remarks>
+    [Game("e49bfb4f-86b4-4a9a-bfa3-8f96b33f31b8", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class RedAndBlack : NumberTen
     {
         public RedAndBlack()
@@ -37,7 +38,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
                 {
                     Columns = 3,
                     Rows = 2,
-                    HorizontalContentAlignment = HorizontalAlignment.Middle,
+                    HorizontalContentAlignment = HorizontalAlignment.Center,
                     VerticalContentAlignment = VerticalAlignment.Top
                 };
 

@@ -1,10 +1,12 @@
 using System;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
     {
     /// <summary>
     /// A game like Double Rail, but played with a single deck.
     /// </summary>
+    [Game("bcff246a-3b0c-48df-961d-06dff21d49e5", FortyThieves.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class SingleRail : DoubleRail
         {
         #region Primitive Operations

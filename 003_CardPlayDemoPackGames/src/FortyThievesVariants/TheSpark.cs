@@ -12,6 +12,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     /// <summary>
     /// Represents The Spark solitaire game.
     /// </summary>
+    [Game("c358f3b6-9e47-436d-a5cc-fb05c42e721c", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class TheSpark : FortyThieves
         {
         #region Data

@@ -6,6 +6,7 @@ using CardPlay.Model.GameModel.Actions;
 namespace CardPlay.DemoPack.Games.FortyThievesVariants
 {
     /// <summary>A game called <em>Forty Thieves (triple line version)</em>.</summary>
+    [Game("25ae46f1-ba2e-4582-8af9-1acd543e013c", FortyThieves.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class TripleLine : NumberTen
     {
         /// <summary></summary>

@@ -8,6 +8,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.FourSeasonsVariants
 {
+  [Game("0838829c-d643-445a-9515-08393f179f39", FourSeasons.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
   public class Corners : FourSeasons
   {
     public Corners()

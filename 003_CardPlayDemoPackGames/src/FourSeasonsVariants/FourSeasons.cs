@@ -8,6 +8,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.FourSeasonsVariants
 {
+  [Game("81a26eef-db80-42b2-b704-0cc278f21325", FourSeasons.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
   public class FourSeasons : StandardCardGame
   {
     public const string FamilyName = "Four Seasons";
@@ -26,9 +27,9 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
       var rootLayout = presentation.CreateRowLayout();
       // The stock and waste are first created spreading upward, and the direction is then reset
       // after the layout is added to the root.
-      var miscLayout = presentation.CreateStockWasteLayout(this, SpreadDirection.Upward);
+      var miscLayout = presentation.CreateStockWasteLayout(this, SpreadDirection.Vertical);
       rootLayout.Add(miscLayout);
-      miscLayout.Direction = SpreadDirection.DownwardRight;
+      miscLayout.Direction = SpreadDirection.Vertical;
 
 
       // major laout is a grid
@@ -91,7 +92,7 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
       style.VerticalAlignment = verticalAlignment;
 
       if (!isFoundation)
-        style.EmptyCue = () => EmptyPileCue.Blank;
+        style.EmptyCue = () => EmptyPileCue.None;
 
       return style;
     }

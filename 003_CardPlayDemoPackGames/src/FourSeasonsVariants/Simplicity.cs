@@ -10,6 +10,7 @@ using System.ComponentModel.Composition;
 
 namespace CardPlay.DemoPack.Games.FourSeasonsVariants
 {
+    [Game("6a798664-9bcd-4723-bd46-ecbf755d6e10", FourSeasons.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class Simplicity : FourSeasons
     {
         public Simplicity()
@@ -44,7 +45,7 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
                 innerCol.Add(wasteAndStock);
                 
                 var stock = StandardStyles.Stock;
-                stock.EmptyCue = () => this.IsRedealPossible ? EmptyPileCue.X : EmptyPileCue.StaticSpace;
+                stock.EmptyCue = () => this.IsRedealPossible ? EmptyPileCue.Redeal : EmptyPileCue.None;
                 stock.MinimumSize = new Size(0, presentation.Metrics.CardSize.Height + presentation.Metrics.MinSpacingDown);
 
                 wasteAndStock.Add(presentation.CreatePileVisual("stock", stock));

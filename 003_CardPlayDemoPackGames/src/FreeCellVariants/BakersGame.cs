@@ -8,9 +8,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
 	using CardPlay.Model.Primitives;
 	using System.Linq;
 
-    [DefaultDeckSpecification(Kind = DeckKind.Duplicate)]
-    [GameClassification(Genre.Solitaire, Skill.SomeThought, Deal.All, "tableau.*")]
-	[GameDescription("Baker's Game")]
+	[Game("500f58a3-2861-468e-8aac-d88942c86bee", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class BakersGame : FreeCellBase {
         /// <summary>
         /// Eight tableaus and four reserves, with all reserves empty after the deal.
@@ -26,7 +24,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             // Fixed spacing between the reserve-and-foundation row and the tableau row.
             var root = new SideBySideLayout() {
                 HorizontalContentAlignment = HorizontalAlignment.Center,
-                Direction = SpreadDirection.Down,
+                Direction = SpreadDirection.Vertical,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown,
             };
@@ -37,9 +35,9 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             var row2 = presentation.CreateRowLayout(HorizontalAlignment.Center);
             {
                 var reserveStyle = new VisualTraits() {
-                    EmptyCue = () => EmptyPileCue.NoSignifier,
+                    EmptyCue = () => EmptyPileCue.None,
                     Arrangement = CardArrangement.StackSquare,
-                    ContentFit = ContentFit.FullyFitSpares,
+                    ContentFit = ContentFit.Ignore,
                 };
                 foreach (CardPile reservePile in PilesNamed(@"reserve.*")) {
                     row2.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
@@ -48,7 +46,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
 
                 SideBySideLayout right = presentation.CreateRowLayout(HorizontalAlignment.Center);
                 // Foundations build from ace, and each shows its starting rank when empty.
-                presentation.AddPiles(right, PilesNamed(@"foundation.*"),
+                presentation.AddPiles(right, PilesNamed(@"foundation.*").Select(pile => pile.Name),
                     presentation.StyleForRepeatedRankFoundation(this, Rank.Ace, 1));
                 row1.Add(right);
                 root.Add(row1);

@@ -11,6 +11,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
     /// <summary>
     /// Represents the Eight Off game.
     /// </summary>
+    [Game("6053ab13-7077-4b6c-bb7d-4fc1b1d7f355", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class EightOff : FreeCellBase
         {
         #region Building Blocks
@@ -55,7 +56,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 
             SideBySideLayout mainRow = new SideBySideLayout {
                 HorizontalContentAlignment = HorizontalAlignment.Stretch,
-                Direction = SpreadDirection.Right,
+                Direction = SpreadDirection.Horizontal,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown };
 
@@ -63,9 +64,9 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 
             VisualTraits reserveStyle = new VisualTraits
                 {
-                EmptyCue = () => EmptyPileCue.EmptyCell,
+                EmptyCue = () => EmptyPileCue.Outlined,
                 Arrangement = CardArrangement.StackSquare,
-                ContentFit = ContentFit.Wide
+                ContentFit = ContentFit.FitWidth
                 };
 
             foreach (string name in from pile in this.PilesNamed ("reserve.*") select pile.Name)

@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.FreeCellVariants
 {
+	[Game("61db9c6a-ceb8-427a-912e-e5758f62cb5e", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class FreeCell : BakersGame
 	{
 		public FreeCell()

@@ -76,7 +76,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
     protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
     {
       // An empty tableau accepts only a pile whose bottom card has the foundation base rank.
-      return action.PileBeingMoved.BottomCard.Rank.AscendingRank(FoundationBaseRank);
+      return RankSequence.AscendingRank(action.PileBeingMoved.BottomCard.Rank, FoundationBaseRank);
     }
 
     /// <summary>

@@ -15,6 +15,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 	/// Seven tableaus and seven reserves; the reserves are laid out as one stacked row above the
 	/// tableau row.
 	/// </summary>
+	[Game("7a64068a-1a24-4af3-a5de-2e28119c4507", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class Penguin : FreeCellBase
 	{
 		public Penguin()
@@ -40,13 +41,13 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
             var reserves = new SideBySideLayout
             {
                 HorizontalContentAlignment = HorizontalAlignment.Stretch,
-                Direction = SpreadDirection.Right,
+                Direction = SpreadDirection.Horizontal,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown,
             };
             SideBySideLayout reserve = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             
-			var reserveStyle = new VisualTraits { EmptyCue = () => EmptyPileCue.None, Arrangement = CardArrangement.StackSquare, ContentFit = ContentFit.Fixed };
+			var reserveStyle = new VisualTraits { EmptyCue = () => EmptyPileCue.None, Arrangement = CardArrangement.StackSquare, ContentFit = ContentFit.Ignore };
 			foreach (var foundation in PilesNamed("reserve.*"))
 			{
 				reserve.Add(presentation.CreatePileVisual(foundation.Name, reserveStyle));

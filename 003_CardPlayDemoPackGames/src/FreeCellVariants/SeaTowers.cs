@@ -8,9 +8,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
 	using CardPlay.Model.Primitives;
 	using System.Linq;
 
-    [DefaultDeckSpecification(Kind = DeckKind.Duplicate)]
-    [GameClassification(Genre.Solitaire, Skill.SomeThought, Deal.All, "tableau.*")]
-	[GameDescription("Sea Towers", "Eastmont")]
+	[Game("e668640b-a7bc-46e0-9b71-7883ab06751c", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class SeaTowers : FreeCellBase {
         /// <summary>
         /// Ten tableaus and four reserves; two reserves are filled by the deal and two start empty.
@@ -27,7 +25,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             var root = new SideBySideLayout() {
                 HorizontalContentAlignment = HorizontalAlignment.Center,
                 VerticalContentAlignment = default(VerticalAlignment),
-                Direction = SpreadDirection.Down,
+                Direction = SpreadDirection.Vertical,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown,
             };
@@ -46,9 +44,9 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             {
                 // Reserves are shown squared up with no empty-pile marker.
                 var reserveStyle = new VisualTraits() {
-                    EmptyCue = () => EmptyPileCue.NoSignifier,
+                    EmptyCue = () => EmptyPileCue.None,
                     Arrangement = CardArrangement.StackSquare,
-                    ContentFit = ContentFit.FullyFitSpares,
+                    ContentFit = ContentFit.Ignore,
                 };
                 foreach (CardPile reservePile in PilesNamed(@"reserve.*")) {
                     topFoundations.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));

@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.FreeCellVariants
 {
+  [Game("e9119c81-2e19-487e-8430-ec06ba7ea01b", FreeCellBase.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Stalactites : BakersGame
   {
     #region Constructing

@@ -14,6 +14,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
   /// </summary>
   /// <remarks>This game family is based on the instructions found at:
   /// http://en.wikipedia.org/wiki/Agnes_Sorel_(game).</remarks>
+  [Game("15f431d4-02f2-4eef-9c7d-586009c3b928", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class AgnesBernauer : AgnesSorel
   {
     /// <summary>
@@ -57,9 +58,9 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
     {
       var reserveStyle = new VisualTraits()
       {
-        EmptyCue = () => EmptyPileCue.Reserved,
+        EmptyCue = () => EmptyPileCue.Outlined,
         Arrangement = CardArrangement.StackSquare,
-        ContentFit = ContentFit.MatchVertical
+        ContentFit = ContentFit.FitHeight
       };
 
       var reservesPanel

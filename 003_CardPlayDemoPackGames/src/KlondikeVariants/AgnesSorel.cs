@@ -12,6 +12,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
   /// one pile on each tableau but where recurring deals can be made from the
   /// stock.
   /// </summary>
+  [Game("1fe68273-b7b2-42d4-b66d-1f8fd6216582", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class AgnesSorel : Klondike
   {
     /// <summary>

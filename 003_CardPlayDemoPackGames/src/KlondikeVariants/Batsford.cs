@@ -2,7 +2,6 @@ using System.Linq;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel;
 using CardPlay.Model.GameModel.Actions;
-using CardPlay.Model.GameModel.Metadata;
 using CardPlay.Model.GameModel.Presentation;
 using CardPlay.Model.Layout;
 using CardPlay.Model.Primitives;
@@ -10,6 +9,7 @@ using CardPlay.Model.Primitives;
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
     /// <summary>A game called <em>Batsford</em>.</summary>
+    [Game("f6c8d53e-a6d9-4652-9a5f-66214397d3fa", Klondike.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Batsford : Klondike
     {
         /// <summary></summary>
@@ -30,9 +30,9 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
 
             var traits = new VisualTraits
             {
-                EmptyCue        = () => EmptyPileCue.ReservePile,
+                EmptyCue        = () => EmptyPileCue.Outlined,
                 Arrangement     = CardArrangement.StackSquare,
-                ContentFit      = ContentFit.TrimLastCardToTop
+                ContentFit      = ContentFit.FitHeight
             };
             row.Add(presentation.CreatePileVisual("reserve", traits));
             row.Add(base.CreateTableauPresentation(presentation));

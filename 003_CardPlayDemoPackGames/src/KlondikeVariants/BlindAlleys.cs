@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+  [Game("86632987-bd83-4548-bf2b-aba9210f6318", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class BlindAlleys : Klondike
   {
     #region Constructing

@@ -8,6 +8,7 @@ using CardPlay.Model.Layout;
 namespace CardPlay.DemoPack.Games.KlondikeVariants
     {
     /// <summary>A game similar to Klondike, but with 8 tableaus and extra cards in 4 of them at the start.</summary>
+    [Game("7bb68b03-b4fc-4b5f-ac0d-1387096a26ea", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Canister : Klondike
         {
         public Canister()

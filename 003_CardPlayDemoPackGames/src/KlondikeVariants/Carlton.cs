@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+    [Game("d573ac0b-301f-4f32-b882-0f316010a199", Klondike.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Carlton : AgnesSorel
     {
         public Carlton()

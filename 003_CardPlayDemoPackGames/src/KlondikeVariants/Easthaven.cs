@@ -1,10 +1,11 @@
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel.Actions;
-using CardPlay.Model.GameModel.Metadata;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
     /// <summary>A game called <em>Easthaven</em>.</summary>
+    [Game("0f5a5f9b-9454-4149-afb5-4622746be9c9", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Easthaven : AgnesSorel
     {
         /// <summary></summary>

@@ -5,6 +5,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+    [Game("18751ae5-2c1e-4288-bc2a-b16e7b2d5253", Klondike.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Giant : Klondike
     {
         public Giant()

@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+	[Game("24efbd3d-2d34-474e-bc70-0ecc4e12b138", Klondike.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class Harp : Gargantua
 	{
 		public Harp()

@@ -1,9 +1,12 @@
+using CardPlay.Model.GameModel;
+
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
   /// <summary>
   /// Represents the rules and switchable aspects of the KingAlbert family of games.
   /// </summary>
   /// <remarks>http://en.wikipedia.org/wiki/King_Albert_(solitaire)</remarks>
+  [Game("7dd77c92-d7c5-4b9a-987e-d60ab528fce9", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class KingAlbert : AgnesBernauer
   {
     /// <summary>

@@ -11,6 +11,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
   /// <summary>
   /// Represents the configurable aspects of Klondike based games of solitaire.
   /// </summary>
+  [Game("4bb473a3-5d93-4f59-991a-6a6dddc49bd0", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Klondike : StandardCardGame
   {
     /// <summary>

@@ -1,3 +1,5 @@
+using CardPlay.Model.GameModel;
+
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
   /// <summary>
@@ -5,6 +7,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
   /// </summary>
   /// <remarks>This game family is structure as per the instructions found at:
   /// http://en.wikipedia.org/wiki/Raglan_(solitaire)</remarks>
+  [Game("b2a6c692-c444-44a3-9d45-e636538ee18a", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Raglan : KingAlbert
   {
     /// <summary>

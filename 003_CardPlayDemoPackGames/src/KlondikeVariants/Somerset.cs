@@ -1,9 +1,11 @@
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel.Actions;
 using CardPlay.Model.Layout;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+    [Game("c863648b-4430-4855-b7cc-8ef97c9bed1d", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Somerset : Klondike
     {
         public Somerset()

@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+	[Game("c4c8e6d2-817f-45bd-b410-a9520b0fb695", Klondike.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class Steps : Klondike
 	{
 		public Steps()

@@ -3,9 +3,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants {
     using CardPlay.Model.GameModel;
     using CardPlay.Model.GameModel.Actions;
 
-    [DefaultDeckSpecification(Kind = DeckKind.Klondike)]
-    [GameClassification(Genre.Solitaire, Skill.PureLuck, Deal.All, "tableau.*")]
-    [GameDescription("Thumb and Pouch")]
+    [Game("14a78e88-40da-4bdc-a505-ac718c764374", Klondike.FamilyName, 1, LevelOfSkill.ChanceOnly, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class ThumbAndPouch : Klondike {
         /// <summary>
         /// Thumb and Pouch allows a single pass through the stock and builds down in any other

@@ -1,7 +1,9 @@
 using CardPlay.Model.GameModel.Actions;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+  [Game("0ed80ed4-8106-4170-8fef-e04060a68ac3", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Westcliff : BlindAlleys
   {
     #region Constructing

@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.KlondikeVariants
 {
+	[Game("3da8571a-dddd-4cc2-a633-bd0346e96cf5", Klondike.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class Whitehead : Klondike
 	{
 		public Whitehead()

@@ -8,6 +8,7 @@ using CardPlay.Model.Primitives;
 namespace CardPlay.DemoPack.Games.PairingVariants
 {
     /// <summary>A game called <em>Doublets</em>.</summary>
+    [Game("6f2710e6-a294-438e-9431-d63ff1054dbe", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Doublets : PairingStyleGame
     {
         /// <summary></summary>
@@ -26,7 +27,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
         override public ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
             var game = presentation.CreateColumnLayout(VerticalAlignment.Center);
-            game.Add(presentation.CreatePileVisual("reserve", new VisualTraits { Arrangement = CardArrangement.StackLeftToRight, ContentFit = ContentFit.TrimSecondCardToBottom }));
+            game.Add(presentation.CreatePileVisual("reserve", new VisualTraits { Arrangement = CardArrangement.StackLeftToRight, ContentFit = ContentFit.FitWidth }));
 
             // There are 12 tableaux, but since they are to be laid out over two rows, we need to split the row at the 
             // midpoint. To do so, we need to tell the game presentation system about this, which we do by adding 

@@ -12,6 +12,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
     /// Monte Carlo is a pairing game on a 5x5 array of tableaus; cards of the same rank
     /// that are adjacent horizontally, diagonally or vertically may be paired and discarded.
     /// </summary>
+    [Game("e67de512-abdd-43c8-9542-c143e1341c08", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class MonteCarlo : SpatialPairingStyleGame
     {
         /// <summary>

@@ -2,7 +2,6 @@ using System.Linq;
 using CardPlay.Model.ActionModel;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel;
-using CardPlay.Model.GameModel.Metadata;
 using CardPlay.Model.GameModel.Presentation;
 using CardPlay.Model.Layout;
 using CardPlay.Model.Primitives;
@@ -10,6 +9,7 @@ using CardPlay.Model.Primitives;
 namespace CardPlay.DemoPack.Games.PairingVariants
 {
     /// <summary>A game called <em>Nestor</em>.</summary>
+    [Game("fd7b3c05-ca4b-4d07-85e1-363b7e46b497", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Nestor : PairingStyleGame
     {
         /// <summary></summary>
@@ -24,7 +24,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
         /// <inheritdoc />
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var traits = new VisualTraits { Arrangement = CardArrangement.StackTopToBottom, ContentFit = ContentFit.TrimLastCardToTop };
+            var traits = new VisualTraits { Arrangement = CardArrangement.StackTopToBottom, ContentFit = ContentFit.FitHeight };
             var game = presentation.CreateColumnLayout(VerticalAlignment.Center);
 
             // Integer division drops reserves beyond an even split, e.g. 5 reserves over 2 rows

@@ -8,6 +8,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
     using Model.Layout;
     using Model.Primitives;
 
+    [Game("13cb68b9-bea8-4f59-951b-ea94909113ce", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Pairs : PairingStyleGame
     {
         /// <summary>
@@ -31,14 +32,14 @@ namespace CardPlay.DemoPack.Games.PairingVariants
 
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var theEntireDisplay = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var theEntireDisplay = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             var stockAndWasteRow = presentation.CreateStockWasteLayout(this);
             theEntireDisplay.Add(stockAndWasteRow);
-            stockAndWasteRow.Direction = SpreadDirection.Down;
+            stockAndWasteRow.Direction = SpreadDirection.Vertical;
             var tableauStyle = new VisualTraits
             {
-                HorizontalAlignment = HorizontalAlignment.Centered,
-                VerticalAlignment = VerticalAlignment.Centered,
+                HorizontalAlignment = HorizontalAlignment.Center,
+                VerticalAlignment = VerticalAlignment.Center,
                 Arrangement = CardArrangement.StackSquare,
                 MinimumSize = presentation.Metrics.CardSize + new Size(presentation.Metrics.MinSpacingAcross, presentation.Metrics.MinSpacingDown)
             };

@@ -9,9 +9,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants {
     using System.Collections.Generic;
     using System.Linq;
 
-    [DefaultDeckSpecification(Kind = DeckKind.Reversi)]
-    [GameClassification(Genre.Puzzle, Skill.SomeThought, Deal.Inevitable, "tableau.*")]
-    [GameDescription("Reversi", "Othello 2-Deck")]
+    [Game("c208f48a-a5ae-42fc-b27c-a2c4a3afad50", PairingStyleGame.FamilyName, 2, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Reversi : SpatialPairingStyleGame {
         /// <summary>
         /// Seven columns by three rows gives 21 tableau piles; TableauColumns must be set before

@@ -29,8 +29,8 @@ namespace CardPlay.DemoPack.Games.PairingVariants {
             // their place.
             var tableauStyle = new VisualTraits() {
                 Arrangement = CardArrangement.StackSquare,
-                EmptyCue = () => EmptyPileCue.NoSignifier,
-                ContentFit = ContentFit.FillAll,
+                EmptyCue = () => EmptyPileCue.None,
+                ContentFit = ContentFit.FitBounds,
                 HorizontalAlignment = HorizontalAlignment.Left,
                 VerticalAlignment = VerticalAlignment.Top,
                 MinimumSize = metrics.CardSize + new Size(metrics.MinSpacingAcross, metrics.MinSpacingDown),

@@ -1,8 +1,10 @@
 using CardPlay.Model;
 using CardPlay.Model.CardModel;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.PairingVariants
 {
+    [Game("a868d7d9-4355-4f9c-b516-d2de13ef2109", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Vertical : Nestor
     {
         public Vertical()

@@ -8,6 +8,7 @@ using static CardPlay.Model.GameModel.Presentation.PresentationExtensions;
 
 namespace CardPlay.DemoPack.Games.PairingVariants
 {
+    [Game("31530f61-238e-4acc-b75a-7f4d26234209", PairingStyleGame.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Easy, DurationOfPlay.LessThan5Minutes)]
     public class Wish : PairingStyleGame
     {
         public Wish()
@@ -35,7 +36,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
                 new VisualTraits
                     {
                         Arrangement = CardArrangement.StackSquare,
-                        ContentFit = ContentFit.Show
+                        ContentFit = ContentFit.Ignore
                     });
 
             return layout;

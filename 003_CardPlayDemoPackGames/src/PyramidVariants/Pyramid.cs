@@ -24,6 +24,7 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
     /// or not any two cards can be discarded if those two cards add up to 13, or whether only certain pairs are permitted.
     /// (In my experience the latter variation is called Pyramid.)</para>
     /// </remarks>
+    [Game("e353c25a-ba10-4b1e-8bcc-bbfc683475a4", Pyramid.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class Pyramid : StandardCardGame
     {
         public const string FamilyName = "Pyramid";
@@ -70,16 +71,16 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
             ArrangePyramid(Layout["reserve"], presentation.Metrics);
 
             SideBySideLayout topRow = presentation.CreateRowLayout(HorizontalAlignment.Center);
-            SideBySideLayout wastePile = presentation.CreateStockWasteLayout(this, SpreadDirection.Right);
+            SideBySideLayout wastePile = presentation.CreateStockWasteLayout(this, SpreadDirection.Horizontal);
             topRow.Add(wastePile);
             // Set after adding to the row, so the stock/waste layout ends up spread downwards.
-            wastePile.Direction = SpreadDirection.Downwards;
+            wastePile.Direction = SpreadDirection.Vertical;
 
             VisualTraits prepPyramidStacks = new VisualTraits() {
                 Arrangement = StackPyramid,
                 MinimumSize = new Size(PyramidDepth * (presentation.Metrics.CardSize.Width + presentation.Metrics.MinSpacingAcross),
                                        PyramidDepth * (presentation.Metrics.CardSize.Height/2)),
-                ContentFit = ContentFit.Rectangle | ContentFit.Vertical,
+                ContentFit = ContentFit.FitBounds | ContentFit.FitHeight,
                 HorizontalAlignment = HorizontalAlignment.Left
             };
             topRow.Add(presentation.CreateMimimalSpacer());

@@ -3,6 +3,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.PyramidVariants
 {
+    [Game("abad4a4c-7db3-45fc-8369-418e8297bae0", Pyramid.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class PyramidEasyCouple : Pyramid
     {
         protected override bool IsExposedPyramidLocation(PartLocation location)

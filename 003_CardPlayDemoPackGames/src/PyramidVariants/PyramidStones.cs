@@ -2,6 +2,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.PyramidVariants
 {
+    [Game("9688bf64-8dbf-4f4b-a363-cb906448a0c1", Pyramid.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class PyramidStones : PyramidEasyCouple
     {
         public override int PercentComplete

@@ -8,6 +8,7 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
     /// <summary>
     /// Lady Betty whose foundations each start at their own rank and build up in one colour.
     /// </summary>
+    [Game("40d77238-41cb-48c4-b722-4e6a6c326921", SirTommy.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class Colours : LadyBetty
     {
         protected override bool AllowedToBuildFoundation(MovePileAction action)

@@ -10,6 +10,7 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
   /// Represents the rules and switchable aspects of the Shuttle family of games, a dramatic variant
   /// of Sir Tommy in which piles are shuttled into one another.
   /// </summary>
+  [Game("b3959085-2539-4d5d-82c1-05cd5ef4afe3", SirTommy.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
   public class Shuttle : SirTommy
   {
     /// <summary>

@@ -10,6 +10,7 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
     /// Every card starts in the stock, and the stock goes through only once; four tableaus hold
     /// cards until they can be played to the foundations.
     /// </summary>
+    [Game("e267287b-eecc-4073-a52a-7f5746d2468c", SirTommy.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
     public class SirTommy : StandardCardGame
     {
         public const string FamilyName = "Sir Tommy";
@@ -27,15 +28,15 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
 
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var maynard = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var maynard = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             maynard.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
-            var eliot = presentation.CreateColumnLayout(VerticalAlignment.Stretched);
+            var eliot = presentation.CreateColumnLayout(VerticalAlignment.Stretch);
             maynard.Add(eliot);
-            var pound = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var pound = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             eliot.Add(pound);
-            pound.HorizontalContentAlignment = HorizontalAlignment.Centered;
+            pound.HorizontalContentAlignment = HorizontalAlignment.Center;
             presentation.AddFoundationPiles(this, pound, FoundationBaseRank);
-            var joyce = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var joyce = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             eliot.Add(joyce);
             presentation.AddTableauPiles(this, joyce);
             return maynard;

@@ -4,6 +4,7 @@ using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.DemoPack.Games.SirTommyVariants
 {
+	[Game("8dfc4a1e-1d9d-4c16-b83e-b1cdbf6474f4", SirTommy.FamilyName, 1, LevelOfSkill.MostlyChance, LevelOfDifficulty.Medium, DurationOfPlay.LessThan5Minutes)]
 	public class Strategy : SirTommy
 	{
 		public Strategy()

@@ -1,9 +1,11 @@
 using CardPlay.Model;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel.Actions;
+using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.SlyFoxVariants
 {
+    [Game("7b592422-8913-49ec-9c61-cfb85ff3fb4b", TwentyBase.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Colorado : Twenty
     {
         public Colorado()

@@ -11,6 +11,7 @@ using System.ComponentModel.Composition;
 
 namespace CardPlay.DemoPack.Games.SlyFoxVariants
 {
+    [Game("1f39ea62-d9c8-476b-9f98-d65b478ca470", TwentyBase.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class SlyFox : TwentyBase
     {
         public SlyFox()
@@ -21,13 +22,13 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
         protected override void PrepareStockPresentation(IPresentationContext presentation, SideBySideLayout stockWasteColumn)
         {
             VisualTraits stockStyle = presentation.StyleForStock(this);
-            stockStyle.EmptyCue = () => EmptyPileCue.HorizontalLineAboveTop;
+            stockStyle.EmptyCue = () => EmptyPileCue.CardSite;
 
             VisualTraits wasteStyle = new VisualTraits
             {
                 Arrangement = CardArrangement.StackTower,
-                ContentFit  = ContentFit.FitCenter,
-                EmptyCue    = () => this["stock"].IsEmpty ? EmptyPileCue.HorizontalLineAboveTop : EmptyPileCue.X
+                ContentFit  = ContentFit.Ignore,
+                EmptyCue    = () => this["stock"].IsEmpty ? EmptyPileCue.CardSite : EmptyPileCue.Redeal
             };
 
             stockWasteColumn.Add(presentation.CreatePileVisual("stock", stockStyle));

@@ -9,6 +9,7 @@ using CardPlay.Model.Layout;
 
 namespace CardPlay.DemoPack.Games.SlyFoxVariants
 {
+    [Game("ae6b4980-5324-48c3-b105-e9d4ae3cb0a4", TwentyBase.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
     public class Twenty : TwentyBase
     {
         protected bool ManualDeal { get; set; }

@@ -34,8 +34,8 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
             VisualTraits tableauStyle = new VisualTraits
             {
                 Arrangement = CardArrangement.StackSquare,
-                EmptyCue    = () => EmptyPileCue.HorizontalLineAboveBottom,
-                ContentFit  = ContentFit.FitCenter,
+                EmptyCue    = () => EmptyPileCue.CardSite,
+                ContentFit  = ContentFit.Ignore,
                 HorizontalAlignment = HorizontalAlignment.Center,
                 VerticalAlignment   = VerticalAlignment.Top,
                 MinimumSize         = metrics.CardSize + new Size(metrics.MinSpacingAcross, metrics.MaxSpacingDown)
@@ -75,7 +75,7 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
                     );
                 }
 
-                tableaus.AddPiles(presentation, NamesOfTableaus, tableauStyle);
+                presentation.AddPiles(tableaus, NamesOfTableaus, tableauStyle);
 
             return rootLayout;
         }

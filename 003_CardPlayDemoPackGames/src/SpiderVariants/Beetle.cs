@@ -6,9 +6,7 @@ namespace CardPlay.DemoPack.Games.SpiderVariants {
 	using CardPlay.Model.Primitives;
     using CardPlay.Model.GameModel.Actions;
 
-    [DefaultDeckSpecification(Kind = DeckKind.SpiderWithClubsThreeDiamondsFive)]
-	[GameClassification(Genre.Solitaire, Skill.PureLuck, Deal.All, "tableau.*")]
-	[GameDescription("Beetle")]
+	[Game("11817df7-260a-43bb-be72-b3e5ad16e0f8", Spiderette.FamilyName, 2, LevelOfSkill.ChanceOnly, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
 	public class Beetle : Spider {
         /// <summary>
         /// Beetle deals 5 face-up cards to each of the first four tableaus and 4 to the other six,

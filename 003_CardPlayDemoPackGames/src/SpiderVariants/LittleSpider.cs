@@ -10,6 +10,7 @@ using CardPlay.Model.Primitives;
 
 namespace CardPlay.DemoPack.Games.SpiderVariants
 {
+  [Game("30a7b568-dcbd-4248-9fb2-527a3a32f1df", Spiderette.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
   public class LittleSpider : StandardCardGame
   {
     #region Configuring

@@ -1,10 +1,12 @@
 namespace CardPlay.DemoPack.Games.SpiderVariants
 {
     using Model.CardModel;
+    using Model.GameModel;
 
     /// <summary>
     /// Two decks and ten tableaus, with the Spiderette rules.
     /// </summary>
+    [Game("a82676ad-c0ea-46c4-8776-2a5ab96fb421", Spiderette.FamilyName, 2, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class Spider : Spiderette
     {
         public const string Tableau9 = "tableau.9";

@@ -15,6 +15,7 @@ namespace CardPlay.DemoPack.Games.SpiderVariants
     /// Spider-style game: one deck, seven tableaus built down in the same suit, no foundations; a
     /// full suit run is moved to the waste.
     /// </summary>
+    [Game("3f657c0e-1af3-428a-ad3c-c8ed0f001256", Spiderette.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class Spiderette : StandardCardGame
     {
         public const string FamilyName = "Spider";
@@ -44,7 +45,7 @@ namespace CardPlay.DemoPack.Games.SpiderVariants
             stockStyle.EmptyCue = null;
             // One and a half cards wide leaves room for the stepped tower offsets.
             stockStyle.MinimumSize = new Size(metrics.CardSize.Width * 3 / 2, metrics.CardSize.Height);
-            var tableauRow = presentation.CreateRowLayout(HorizontalAlignment.Stretched);
+            var tableauRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             foreach (var tableau in PilesNamed("tableau.*"))
                 tableauRow.Add(presentation.CreatePileVisual(tableau.Name, StandardStyles.Tableau));
 
@@ -53,7 +54,7 @@ namespace CardPlay.DemoPack.Games.SpiderVariants
                        presentation.CreatePileVisual("stock", stockStyle),
                        tableauRow,
                    };
-            layout.VerticalContentAlignment = VerticalAlignment.Stretched;
+            layout.VerticalContentAlignment = VerticalAlignment.Stretch;
             return layout;
         }
 

@@ -7,6 +7,7 @@ namespace CardPlay.DemoPack.Games.SpiderVariants
     /// <summary>
     /// A Spiderette variant that deals two face-down cards and one face-up card to each tableau.
     /// </summary>
+    [Game("62baa3fa-7bda-4fe8-9286-9f7a468cd62d", Spiderette.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Hard, DurationOfPlay.MoreThan10Minutes)]
     public class WillOTheWisp : Spiderette
     {
         protected override IDealAction CreateDealScript()

@@ -3,6 +3,7 @@ using CardPlay.Model.GameModel;
 
 namespace CardPlay.DemoPack.Games.YukonVariants
 {
+	[Game("4a58f585-d6b7-44e9-9c3c-19f8f4c4a6b6", Yukon.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
 	public class AuntMary : Yukon
 	{
 		public AuntMary()

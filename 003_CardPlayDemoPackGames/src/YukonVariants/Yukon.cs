@@ -13,6 +13,7 @@ namespace CardPlay.DemoPack.Games.YukonVariants
   /// may be moved.
   /// </summary>
 
+  [Game("9bf18fd7-d106-4b0e-8792-bc6a193b2a6e", Yukon.FamilyName, 1, LevelOfSkill.MostlySkill, LevelOfDifficulty.Medium, DurationOfPlay.Within5To10Minutes)]
   public class Yukon : KlondikeVariants.Klondike
   {
     public const string FamilyName = "Yukon";
