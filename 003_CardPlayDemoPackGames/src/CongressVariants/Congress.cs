@@ -78,6 +78,11 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             return Action.IsActingOnFaceUpTopCard(action);
         }
 
+        protected override bool AllowedToPickupAtTableau(RemovePileAction action)
+        {
+            return IsTableauPickupIsAllowed(action);
+        }
+
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
             // Needs two-deck foundations with identical base cards.

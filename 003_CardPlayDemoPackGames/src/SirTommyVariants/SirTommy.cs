@@ -47,6 +47,14 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
             return Action.IsActingOnFaceUpTopCard(action);
         }
 
+        /// <summary>
+        /// The top card of the stock is played from there to a tableau or a foundation.
+        /// </summary>
+        protected override bool AllowedToPickupAtNonTableau(RemovePileAction action)
+        {
+            return action.Location.Matches("stock") && Action.IsActingOnFaceUpTopCard(action);
+        }
+
         protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
         {
             // An empty tableau takes a card only from the stock, and never a card of the base
