@@ -12,7 +12,6 @@ namespace CardPlay.Client
   using System.Windows.Threading;
   using Caliburn.Micro;
   using CardPlay.Client.Controls;
-  using CardPlay.Client.Controls.Dialogs;
   using CardPlay.Client.Model;
   using CardPlay.Client.Model.Persistence;
   using CardPlay.Client.Tasks;

@@ -3,7 +3,6 @@ namespace CardPlay.Client.Tasks
   using System.ComponentModel.Composition;
   using System.Windows;
   using Caliburn.Micro;
-  using CardPlay.Client.Controls.Dialogs;
   using Microsoft.Win32;
   using Action = System.Action;
   using MessageBox = System.Windows.MessageBox;
@@ -25,7 +24,7 @@ namespace CardPlay.Client.Tasks
       set;
     }
 
-    public void Execute(ActionExecutionContext context)
+    public void Execute(CoroutineExecutionContext context)
     {
       OpenFileDialog dlgSaveAs = new OpenFileDialog();
       // ShowDialog returns null, true or false.

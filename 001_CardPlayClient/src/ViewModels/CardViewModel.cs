@@ -5,6 +5,7 @@ namespace CardPlay.Client.ViewModels
     using System.Diagnostics.Contracts;
     using System.Linq;
     using CardPlay.Client.Model;
+    using CardPlay.Model;
     using CardPlay.Model.CardModel;
     using CardPlay.Model.GameModel;
     using CardPlay.Model.Primitives;

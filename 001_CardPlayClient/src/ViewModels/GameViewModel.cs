@@ -14,6 +14,7 @@ namespace CardPlay.Client.ViewModels
     using CardPlay.Model.GameModel.Presentation;
     using CardPlay.Model.Layout;
     using CardPlay.Model.Primitives;
+    using CardPlay.Presentation;
     using Caliburn.Micro;
 
     /// <summary>
@@ -116,17 +117,17 @@ namespace CardPlay.Client.ViewModels
         }
 
         /// <summary>
-        /// Won and Lost are recorded as they are; any other state is saved as Abandoned. Duration
+        /// A complete game is recorded as Won and a game over as Lost; any other state is saved as Abandoned. Duration
         /// is wall-clock time since the game started, not the stopwatch time.
         /// </summary>
         public void             RecordResult()
         {
             switch (_game.StateOfPlay)
             {
-                case StateOfPlay.Lost:
+                case StateOfPlay.GameOver:
                     _recordOfPlay.Outcome = GameOutcome.Lost;
                     break;
-                case StateOfPlay.Won:
+                case StateOfPlay.GameComplete:
                     _recordOfPlay.Outcome = GameOutcome.Won;
                     break;
                 default:
@@ -225,7 +226,7 @@ namespace CardPlay.Client.ViewModels
         private void            CreateLayout()
         {
             _canvas.Clear();
-            _canvas.Layout = Game.CreatePresentation(context: this);
+            _canvas.Layout = Game.CreatePresentation(presentation: this);
         }
 
         private void OnSelectionChanged(object                      sender,

@@ -135,12 +135,12 @@ namespace CardPlay.Client.ViewModels {
 			if(Collapsed) return size;
 			Size cardSize = Canvas.Metrics.CardSize;
 			size = cardSize;
-			if(Traits.ContentFit != ContentFit.NotSet && Cards.Any()) {
+			if(Traits.ContentFit != ContentFit.Ignore && Cards.Any()) {
 				// The union starts at the origin, so cards at Y 0 and 30 with a card 100 high give
 				// a height of 130.
 				Size contentSize = Cards.Select(card => new Rectangle(card.Location.X, card.Location.Y, cardSize.Width, cardSize.Height)).Aggregate(default(Rectangle), Rectangle.Union).Size;
-				if((Traits.ContentFit & ContentFit.Horizontal) != 0) size.Width = contentSize.Width;
-				if((Traits.ContentFit & ContentFit.Vertical) != 0) size.Height = contentSize.Height;
+				if((Traits.ContentFit & ContentFit.FitWidth) != 0) size.Width = contentSize.Width;
+				if((Traits.ContentFit & ContentFit.FitHeight) != 0) size.Height = contentSize.Height;
 			}
 			return size.BeyondLowerLimit(Traits.MinimumSize);
 		}

@@ -14,14 +14,14 @@ namespace CardPlay.Client.Views
 
       private void ShellView_OnActivated(object sender, EventArgs e)
       {
-         Model.Activate();
+         Model.ActivateAsync();
       }
 
       private void ShellView_OnDeactivated(object sender, EventArgs e)
       {
          // Passing false deactivates the model without closing it, so the game survives focus
          // loss.
-         Model.Deactivate(false);
+         Model.DeactivateAsync(false);
       }
    }
 }

@@ -5,8 +5,8 @@ namespace CardPlay.Model.Primitives
     /// </summary>
     public struct Point
     {
-        public int X;
-        public int Y;
+        public int X { get; set; }
+        public int Y { get; set; }
 
         public Point(int x, int y)
         {

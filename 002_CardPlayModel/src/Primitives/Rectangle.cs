@@ -8,10 +8,10 @@ namespace CardPlay.Model.Primitives
     /// </summary>
     public struct Rectangle
     {
-        public int X;
-        public int Y;
-        public int Width;
-        public int Height;
+        public int X { get; set; }
+        public int Y { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
 
         public Rectangle(int x, int y, int width, int height)
         {

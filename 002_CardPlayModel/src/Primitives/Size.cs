@@ -5,8 +5,8 @@ namespace CardPlay.Model.Primitives
     /// </summary>
     public struct Size
     {
-        public int Width;
-        public int Height;
+        public int Width { get; set; }
+        public int Height { get; set; }
 
         public Size(int width, int height)
         {

@@ -1,7 +1,5 @@
-using System.Linq;
 using CardPlay.DemoPack.Games.CanfieldVariants;
 using CardPlay.DemoPack.Games.KlondikeVariants;
-using CardPlay.Model.CardModel;
 using CardPlay.Model.GameModel;
 using Xunit;
 
@@ -13,12 +11,7 @@ namespace CardPlay.Tests.DemoPack
         public void TheLastCardToAFoundationCompletesTheGameAndUndoReopensIt()
         {
             var game = Table.Dealt<Klondike>();
-            game.Clear();
-            var ranks = new[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" };
-            foreach (var (pile, suit) in new[] { ("foundation.1", "H"), ("foundation.2", "C"), ("foundation.3", "D") })
-                game.Put(pile, ranks.Select(rank => rank + suit).ToArray());
-            game.Put("foundation.4", ranks.Take(11).Select(rank => rank + "S").ToArray());
-            game.Put("tableau.1", "KS", "QS");
+            game.PutAllButTwoOnFoundations();
 
             Assert.True(game.Move("tableau.1", "foundation.4"));
             Assert.Equal(StateOfPlay.InProgress, game.StateOfPlay);

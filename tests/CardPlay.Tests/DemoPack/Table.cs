@@ -38,6 +38,21 @@ namespace CardPlay.Tests.DemoPack
                 pile.RemoveAll();
         }
 
+        /// <summary>
+        /// Leaves a one-deck game one move from complete: hearts, clubs and diamonds built on the
+        /// first three foundations, spades to the jack on the fourth, and the queen and king of
+        /// spades, king at the bottom, on the first tableau.
+        /// </summary>
+        public static void PutAllButTwoOnFoundations(this CardGame game)
+        {
+            game.Clear();
+            var ranks = new[] { "A", "2", "3", "4", "5", "6", "7", "8", "9", "10", "J", "Q", "K" };
+            foreach (var (pile, suit) in new[] { ("foundation.1", "H"), ("foundation.2", "C"), ("foundation.3", "D") })
+                game.Put(pile, ranks.Select(rank => rank + suit).ToArray());
+            game.Put("foundation.4", ranks.Take(11).Select(rank => rank + "S").ToArray());
+            game.Put("tableau.1", "KS", "QS");
+        }
+
         /// <summary>Drags the cards from the location up and drops them on the pile, if the rules permit both.</summary>
         public static bool Move(this CardGame game, PartLocation from, string to)
         {

@@ -1,0 +1,115 @@
+namespace CardPlay.Client.ViewModels
+{
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel.Composition;
+    using System.Linq;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using Caliburn.Micro;
+    using CardPlay.Model;
+    using CardPlay.Model.GameModel;
+
+    /// <summary>
+    /// The main window: the game being played and the Game menu's commands. It starts with a new
+    /// deal of the first game the packages list, and records each game as it is left.
+    /// </summary>
+    [Export(typeof(IShell))]
+    public class ShellViewModel : Screen, IShell
+    {
+        private readonly IWindowManager _windowManager;
+        private readonly IRandomNumberSequence _series;
+        private readonly Random _gameNumbers = new Random();
+        private GameViewModel _currentGame;
+        private int _gameNumber;
+
+        [ImportingConstructor]
+        public ShellViewModel(IWindowManager windowManager, [ImportMany] IEnumerable<IGamePackage> packages, IRandomNumberSequence series)
+        {
+            _windowManager = windowManager;
+            _series = series;
+            Deal(packages.SelectMany(package => package.Games).First(), NewGameNumber());
+        }
+
+        public GameViewModel CurrentGame
+        {
+            get { return _currentGame; }
+            private set
+            {
+                _currentGame = value;
+                DisplayName = value.DisplayName;
+                NotifyOfPropertyChange(() => CurrentGame);
+            }
+        }
+
+        /// <summary>
+        /// Deals the current game anew with a new number. A game in progress is first put to the
+        /// player: quit it, restart it, or keep playing.
+        /// </summary>
+        public async void NewGame()
+        {
+            if (CurrentGame.Game.StateOfPlay == StateOfPlay.InProgress)
+            {
+                var dialog = IoC.Get<NewGameViewModel>();
+                bool? answer = null;
+                dialog.Completed += (sender, e) =>
+                {
+                    answer = e.DialogResult;
+                    dialog.TryCloseAsync(e.DialogResult);
+                };
+                await _windowManager.ShowDialogAsync(dialog);
+
+                if (answer != true)
+                    return;
+                if (dialog.RestartRequested)
+                {
+                    RestartGame();
+                    return;
+                }
+            }
+
+            Deal(CurrentGame.Descriptor, NewGameNumber());
+        }
+
+        public void SelectGame()
+        {
+        }
+
+        /// <summary>Deals the same game number again.</summary>
+        public void RestartGame()
+        {
+            Deal(CurrentGame.Descriptor, _gameNumber);
+        }
+
+        public void Undo()
+        {
+            CurrentGame.Game.History.Undo();
+        }
+
+        public void Exit()
+        {
+            TryCloseAsync();
+        }
+
+        protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
+        {
+            if (close)
+                CurrentGame.RecordResult();
+            return base.OnDeactivateAsync(close, cancellationToken);
+        }
+
+        private void Deal(IGameDescriptor descriptor, int gameNumber)
+        {
+            if (CurrentGame != null)
+                CurrentGame.RecordResult();
+            _gameNumber = gameNumber;
+            _series.Seed = gameNumber;
+            CurrentGame = GameViewModel.Create(descriptor, _series);
+        }
+
+        private int NewGameNumber()
+        {
+            return _gameNumbers.Next();
+        }
+    }
+}
