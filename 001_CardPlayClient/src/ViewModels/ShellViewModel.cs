@@ -7,6 +7,7 @@ namespace CardPlay.Client.ViewModels
     using System.Threading;
     using System.Threading.Tasks;
     using Caliburn.Micro;
+    using CardPlay.Client.Model;
     using CardPlay.Model;
     using CardPlay.Model.GameModel;
 
@@ -18,6 +19,7 @@ namespace CardPlay.Client.ViewModels
     public class ShellViewModel : Screen, IShell
     {
         private readonly IWindowManager _windowManager;
+        private readonly IEnumerable<IGamePackage> _packages;
         private readonly IRandomNumberSequence _series;
         private readonly Random _gameNumbers = new Random();
         private GameViewModel _currentGame;
@@ -27,6 +29,7 @@ namespace CardPlay.Client.ViewModels
         public ShellViewModel(IWindowManager windowManager, [ImportMany] IEnumerable<IGamePackage> packages, IRandomNumberSequence series)
         {
             _windowManager = windowManager;
+            _packages = packages;
             _series = series;
             Deal(packages.SelectMany(package => package.Games).First(), NewGameNumber());
         }
@@ -71,8 +74,14 @@ namespace CardPlay.Client.ViewModels
             Deal(CurrentGame.Descriptor, NewGameNumber());
         }
 
-        public void SelectGame()
+        /// <summary>
+        /// Shows the games to choose from; the one chosen becomes the current game, with a new deal.
+        /// </summary>
+        public async void SelectGame()
         {
+            var browser = new GameBrowserViewModel(_packages, GameRepository.History, _series);
+            if (await _windowManager.ShowDialogAsync(browser) == true)
+                Deal(browser.SelectedGame.Descriptor, NewGameNumber());
         }
 
         /// <summary>Deals the same game number again.</summary>

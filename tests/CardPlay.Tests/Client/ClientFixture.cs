@@ -46,17 +46,33 @@ namespace CardPlay.Tests.Client
             public IEnumerable<RecordOfPlay> HistoryOfPlayForGame(Guid gameId) { return Records.Where(record => record.GameId == gameId).ToList(); }
         }
 
-        /// <summary>Answers each dialog by choosing the option at the given index.</summary>
+        /// <summary>
+        /// Answers an option dialog with the option at Answer, and the game browser by playing the
+        /// game named Choose, or cancelling when it is null.
+        /// </summary>
         public class AnsweringWindowManager : IWindowManager
         {
             public int Answer;
+            public string Choose;
             public int DialogsShown;
 
             public Task<bool?> ShowDialogAsync(object rootModel)
             {
                 DialogsShown++;
-                ((OptionDialog)rootModel).Options[Answer].Action.Execute(null);
-                return Task.FromResult<bool?>(null);
+                var browser = rootModel as GameBrowserViewModel;
+                if (browser == null)
+                {
+                    ((OptionDialog)rootModel).Options[Answer].Action.Execute(null);
+                    return Task.FromResult<bool?>(null);
+                }
+                if (Choose == null)
+                {
+                    browser.Cancel();
+                    return Task.FromResult<bool?>(false);
+                }
+                browser.SelectedGame = browser.Games.Single(game => game.Name == Choose);
+                browser.Play();
+                return Task.FromResult<bool?>(true);
             }
 
             public Task ShowWindowAsync(object rootModel) { return Task.FromResult(0); }
