@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CardPlay.Model.Primitives;
 
 namespace CardPlay.Model.Layout
 {
@@ -15,29 +16,23 @@ namespace CardPlay.Model.Layout
         /// <summary>The widest measured child of each column; collapsed children count as zero.</summary>
         protected int[] HorizontalAxisLayout
         {
-            get
-            {
-                var widths = new int[Columns];
-                var cells = Children.Take(Columns * Rows).ToList();
-                for (var i = 0; i < cells.Count; i++)
-                    if (!cells[i].Collapsed)
-                        widths[i % Columns] = Math.Max(widths[i % Columns], cells[i].MeasuredSize.Width);
-                return widths;
-            }
+            get { return Largest(Columns, cell => cell % Columns, size => size.Width); }
         }
 
         /// <summary>The tallest measured child of each row; collapsed children count as zero.</summary>
         protected int[] VerticalAxisLayout
         {
-            get
-            {
-                var heights = new int[Rows];
-                var cells = Children.Take(Columns * Rows).ToList();
-                for (var i = 0; i < cells.Count; i++)
-                    if (!cells[i].Collapsed)
-                        heights[i / Columns] = Math.Max(heights[i / Columns], cells[i].MeasuredSize.Height);
-                return heights;
-            }
+            get { return Largest(Rows, cell => cell / Columns, size => size.Height); }
+        }
+
+        private int[] Largest(int tracks, Func<int, int> trackOfCell, Func<Size, int> extent)
+        {
+            var largest = new int[tracks];
+            var cells = Children.Take(Columns * Rows).ToList();
+            for (var cell = 0; cell < cells.Count; cell++)
+                if (!cells[cell].Collapsed)
+                    largest[trackOfCell(cell)] = Math.Max(largest[trackOfCell(cell)], extent(cells[cell].MeasuredSize));
+            return largest;
         }
     }
 }
