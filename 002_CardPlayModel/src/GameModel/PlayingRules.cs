@@ -35,7 +35,7 @@ namespace CardPlay.Model.GameModel
 
         public bool Permit(GameAction action)
         {
-            return action != null && _rules.Any(rule => rule.AppliesTo(action) && rule.Condition(action));
+            return _rules.Any(rule => rule.AppliesTo(action) && rule.Condition(action));
         }
 
         private void Register(string pattern, Type actionType, Func<GameAction, bool> condition)
