@@ -12,8 +12,9 @@ namespace CardPlay.Client.ViewModels
     using CardPlay.Model.GameModel;
 
     /// <summary>
-    /// The main window: the game being played and the Game menu's commands. It starts with a new
-    /// deal of the first game the packages list, and records each game as it is left.
+    /// The main window: the game being played and the Game menu's commands. It starts, when first
+    /// activated, with a new deal of the first game the packages list, and records each game as it
+    /// is left.
     /// </summary>
     [Export(typeof(IShell))]
     public class ShellViewModel : Screen, IShell
@@ -31,7 +32,6 @@ namespace CardPlay.Client.ViewModels
             _windowManager = windowManager;
             _packages = packages;
             _series = series;
-            Deal(packages.SelectMany(package => package.Games).First(), NewGameNumber());
         }
 
         public GameViewModel CurrentGame
@@ -98,6 +98,16 @@ namespace CardPlay.Client.ViewModels
         public void Exit()
         {
             TryCloseAsync();
+        }
+
+        /// <summary>
+        /// Deals on first activation rather than at construction, when the parts it needs (the
+        /// images, through IoC) may still be being composed.
+        /// </summary>
+        protected override Task OnInitializeAsync(CancellationToken cancellationToken)
+        {
+            Deal(_packages.SelectMany(package => package.Games).First(), NewGameNumber());
+            return base.OnInitializeAsync(cancellationToken);
         }
 
         protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)

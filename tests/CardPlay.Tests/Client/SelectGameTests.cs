@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Caliburn.Micro;
 using CardPlay.Client.Model;
 using CardPlay.Client.ViewModels;
 using CardPlay.Model;
@@ -34,6 +35,7 @@ namespace CardPlay.Tests.Client
         {
             var windows = new ClientFixture.AnsweringWindowManager();
             var shell = new ShellViewModel(windows, _packages, new SeededSequence(1));
+            ((IActivate)shell).ActivateAsync().Wait();
             var first = shell.CurrentGame;
 
             shell.SelectGame();

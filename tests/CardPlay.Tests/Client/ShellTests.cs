@@ -1,4 +1,5 @@
 using System.Linq;
+using Caliburn.Micro;
 using CardPlay.Client.Model;
 using CardPlay.Client.Model.Persistence;
 using CardPlay.Client.ViewModels;
@@ -23,7 +24,9 @@ namespace CardPlay.Tests.Client
         private ShellViewModel Shell()
         {
             var klondike = PackTests.Games().Single(game => game.DisplayName == "Klondike");
-            return new ShellViewModel(_windows, new IGamePackage[] { new OneGamePackage { Games = new[] { klondike } } }, new SeededSequence(0));
+            var shell = new ShellViewModel(_windows, new IGamePackage[] { new OneGamePackage { Games = new[] { klondike } } }, new SeededSequence(0));
+            ((IActivate)shell).ActivateAsync().Wait();
+            return shell;
         }
 
         private static string Layout(ShellViewModel shell)
@@ -42,6 +45,7 @@ namespace CardPlay.Tests.Client
         {
             var packages = new[] { new CardPlay.DemoPack.GamePackage() };
             var shell = new ShellViewModel(_windows, packages, new SeededSequence(0));
+            ((IActivate)shell).ActivateAsync().Wait();
 
             Assert.Equal(PackTests.Games().First().Id, shell.CurrentGame.Descriptor.Id);
             Assert.Equal(StateOfPlay.NotStarted, shell.CurrentGame.Game.StateOfPlay);
