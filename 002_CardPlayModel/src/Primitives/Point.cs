@@ -24,11 +24,6 @@ namespace CardPlay.Model.Primitives
             return new Point(point.X + offset.Width, point.Y + offset.Height);
         }
 
-        public static Point operator -(Point point, Size offset)
-        {
-            return new Point(point.X - offset.Width, point.Y - offset.Height);
-        }
-
         public static bool operator ==(Point a, Point b)
         {
             return a.X == b.X && a.Y == b.Y;
