@@ -198,7 +198,8 @@ namespace CardPlay.DemoPack.Games
         ConditionallyPermit<RemovePileAction>(Rules.IsActingOnFaceUpTopCard).
         ConditionallyPermit<MovePileAction>(action => Rules.IsMovingSingleCard(action) &&
           Rules.IsBuilding(action, TableauBuildSequence) &&
-          (action.SourcePile.Location.Matches("tableau.*") || Behaviors[action.SourcePile] == _dividingBehavior));
+          (action.SourcePile.Location.Matches("tableau.*") ||
+           action.SourcePile.Location.Matches("reserve.*") && Behaviors[action.SourcePile] == _dividingBehavior));
     }
 
     private IDictionary<CardPile, PileBehavior> Behaviors

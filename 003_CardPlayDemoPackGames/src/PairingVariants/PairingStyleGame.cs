@@ -82,7 +82,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
             if (Selection.Contains(location))
                 return true;
             var pile = this.PileAt(location);
-            if (pile != null && location == pile.Top && pile.TopCard.IsFaceUp)
+            if (pile != null && !pile.IsEmpty && location == pile.Top && pile.TopCard.IsFaceUp)
             {
                 if (Selection.Count != 0)
                 {

@@ -194,6 +194,17 @@ namespace CardPlay.Tests.DemoPack
         }
 
         [Fact]
+        public void PairsRefusesAClickOnAnEmptyPile()
+        {
+            var game = Table.Dealt<Pairs>();
+            game.Put("tableau.1");
+
+            Assert.False(game.Click(game["tableau.1"].Top));
+            Assert.Empty(game.Selection);
+            Assert.Equal(0, game.TotalMoves);
+        }
+
+        [Fact]
         public void NestorDealsNoRankTwiceToAColumn()
         {
             var game = Table.Dealt<Nestor>();
@@ -312,6 +323,16 @@ namespace CardPlay.Tests.DemoPack
             Assert.True(game.Move("reserve.1", "tableau.4"));
             Assert.Equal(3, game["reserve.1"].Count);
             Assert.Equal(3, game.PilesNamed("reserve.*").Skip(7).Sum(pile => pile.Count));
+        }
+
+        [Fact]
+        public void FissionRefusesACardFromTheWasteOnATableau()
+        {
+            var game = Table.Dealt<Fission>();
+            game.Put("waste", "5H");
+            game.Put("tableau.4", "6H");
+
+            Assert.False(game.Move("waste", "tableau.4"));
         }
 
         [Fact]
