@@ -45,12 +45,12 @@ namespace CardPlay.Model {
         }
 
         /// <summary>
-        /// Both values are object, so != compares references. Equal boxed values or equal strings
-        /// in separate instances still throw.
+        /// Compares the values with Equals, so equal boxed values or equal strings in separate
+        /// instances pass.
         /// </summary>
         public static void IsEqual<TException>(object compare, object instance, string message)
             where TException : Exception {
-            if (compare != instance)
+            if (!Equals(compare, instance))
                 Throw<TException>(message);
         }
 

@@ -447,7 +447,7 @@ namespace CardPlay.Model.GameModel
         {
             var sourcePile = this[location.Path];
             // Only face-up cards are moved automatically.
-            if (sourcePile != null && !sourcePile.IsEmpty && CardAt(location).IsFaceUp)
+            if (sourcePile != null && !sourcePile.IsEmpty && CardAt(location)?.IsFaceUp == true)
             {
                 var pickupAction = CreatePickupActionAt(location);
                 // The first permitted drop onto another pile's Top, in CardPiles order, wins; null

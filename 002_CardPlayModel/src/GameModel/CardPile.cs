@@ -208,14 +208,14 @@ namespace CardPlay.Model.GameModel
 
         public bool Contains(Rank rank)
         {
-            return _components.Any(card => card.Rank == rank);
+            return _components.Any(card => card != null && card.Rank == rank);
         }
 
         public bool Contains(CardFace face)
         {
             Guard.Against<ArgumentNullException>(face == null, "face");
 
-            return _components.Any(card => card.Face == face);
+            return _components.Any(card => card != null && card.Face == face);
         }
 
         public CardPile TopPile(int start)
@@ -353,7 +353,8 @@ namespace CardPlay.Model.GameModel
         {
             // An index past the top appends the cards. The cards sequence is enumerated twice,
             // once here and once by ToList, so it must yield the same cards both times.
-            _components.InsertRange(Math.Min(index, Count), cards);
+            index = Math.Min(index, Count);
+            _components.InsertRange(index, cards);
             RaiseCollectionChanged(NotifyCardPileChangedEventArgs.ForAdd(cards.ToList(), index));
         }
 

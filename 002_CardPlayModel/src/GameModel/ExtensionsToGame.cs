@@ -73,11 +73,11 @@ namespace CardPlay.Model.GameModel
         }
 
         /// <summary>
-        /// Fills specified piles from the stock pile, face down.
+        /// Fills specified piles from the stock pile, face up.
         /// </summary>
         /// <param name="cardGame">The card game.</param>
         /// <param name="pattern">The pattern to select the target piles.</param>
-        /// <post>All target piles have any empty spaces filled with face down cards.</post>
+        /// <post>All target piles have any empty spaces filled with face up cards.</post>
         public static void FillFromStockEmptyPilesMatching(this CardGame cardGame, string pattern)
         {
             // deal from the deal target before the stock pile, when both are available...
@@ -88,7 +88,7 @@ namespace CardPlay.Model.GameModel
         }
 
         /// <summary>
-        /// Fills targeted piles with cards from a source pile, preserving the face up state of cards in the source pile.
+        /// Fills targeted piles with cards from a source pile, turning face-down cards face up.
         /// </summary>
         /// <param name="cardGame">The card game.</param>
         /// <param name="pattern">The target pile pattern.</param>
@@ -105,7 +105,7 @@ namespace CardPlay.Model.GameModel
             // moves.
             sourceLocation.Index = source.Count - 1;
             // for each target, until we run out of cards in the source, 
-            // move top card to the target, preserving face up state
+            // move top card to the target, face up
             // each action is explicit to down stream can undo/redo
             foreach (PartLocation target in targets.TakeWhile(pile => sourceLocation.Index >= 0))
             {

@@ -141,6 +141,10 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move("tableau.2", "foundation.1"));
             Assert.True(game.Move("tableau.1", "foundation.1"));
             Assert.Single(game["tableau.1"]);
+
+            game.Put("foundation.2", "AS", "2S", "3S", "4S", "5S", "6S", "7S", "8S", "9S", "10S", "JS", "QS", "KS");
+            game.Put("tableau.3", "QS");
+            Assert.False(game.Move("tableau.3", "foundation.2"));
         }
 
         [Fact]

@@ -25,6 +25,21 @@ namespace CardPlay.Tests.DemoPack
         }
 
         [Fact]
+        public void AutoPlaySendsAFaceUpCardToItsFoundationButNothingFromAPileAsAWhole()
+        {
+            var game = Table.Dealt<Klondike>();
+            game.Clear();
+            game.Put("foundation.1", "AH");
+            game.Put("tableau.1", "2H");
+            game.Put("tableau.2", "5S");
+
+            Assert.False(game.ExecuteCommandAt(game["tableau.2"].Location, true));
+            Assert.False(game.ExecuteCommandAt(new PartLocation("tableau.2", 1), true));
+            Assert.True(game.ExecuteCommandAt(game["tableau.1"].Top, true));
+            Assert.Equal("2H", game["foundation.1"].TopCard.ToCode());
+        }
+
+        [Fact]
         public void TheStockDealsToTheWasteAndRedealsOnlyAsOftenAsAllowed()
         {
             var game = Table.Dealt<Storehouse>();

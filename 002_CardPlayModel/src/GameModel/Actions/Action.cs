@@ -186,7 +186,7 @@ namespace CardPlay.Model.GameModel.Actions
                 }
             }
 
-            return action.TargetPile.Location.Matches("foundation.*") && action.TargetPile.Count < CardFace.RanksPerSuit && buildingAscendingFoundation ? action.IsBuildingSingleCardSameSuitAscendingRank() : action.IsBuildingSingleCardSameSuitDescendingRank();
+            return action.TargetPile.Location.Matches("foundation.*") && action.TargetPile.Count < CardFace.RanksPerSuit && (buildingAscendingFoundation ? action.IsBuildingSingleCardSameSuitAscendingRank() : action.IsBuildingSingleCardSameSuitDescendingRank());
         }
 
         /// <summary>
