@@ -174,11 +174,10 @@ namespace CardPlay.DemoPack.Games
             {
                 foreach (var pile in PilesNamed("tableau.*"))
                 {
-                    // An empty tableau ends the scan at once: the answer then depends only on
-                    // whether some pile has a group of two or more cards to move into it, and
-                    // later piles are not checked for removals.
-                    if (pile.IsEmpty)
-                        return this.NonEmptyPilesNamed("tableau.*").Any(each => each.Count > 1); // only if a group can be moved
+                    // An empty tableau gives a move when some pile has a group of two or more
+                    // cards to move into it; otherwise the scan goes on to later removals.
+                    if (pile.IsEmpty && this.NonEmptyPilesNamed("tableau.*").Any(each => each.Count > 1)) // only if a group can be moved
+                        return true;
                     else if (QueryActionAt(pile.Top) is RemoveCardAction)
                         return true;
                 }

@@ -94,8 +94,9 @@ namespace CardPlay.DemoPack.Games
 
         private void UpdateFoundationHints(CardPile pile, BaseCues baseCues)
         {
-            // Every foundation shows the same base rank.
-            baseCues.Rank = FoundationBaseRank;
+            // Every foundation shows the rank at the bottom of foundation.1, which the build rule
+            // enforces.
+            baseCues.Rank = this["foundation.1"].IsEmpty ? FoundationBaseRank : this["foundation.1"].BottomCard.Rank;
 
             // The hinted suits are those not yet used as the bottom card of a non-empty
             // foundation. For example, with hearts and spades started, only clubs and diamonds are

@@ -63,7 +63,7 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
             {
             // Nothing can be built on a king.
 
-            return action.TargetPile.TopCard.Rank != this.FoundationBaseRank && base.AllowedToBuildNonEmptyTableau (action);
+            return action.TargetPile.TopCard.Rank != Rank.King && base.AllowedToBuildNonEmptyTableau (action);
             }
 
         #endregion

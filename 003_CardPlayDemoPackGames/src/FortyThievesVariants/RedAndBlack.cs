@@ -69,6 +69,14 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
             return layout;
         }
 
+        /// <summary>
+        /// Only the top card of a tableau may be moved.
+        /// </summary>
+        protected override bool AllowedToPickupAtTableau(RemovePileAction action)
+        {
+            return action.IsActingOnFaceUpTopCard();
+        }
+
         //  Determine whether a card is allowed to build on a foundation.
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {

@@ -23,10 +23,10 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
     /// </summary>
     protected override void PrepareDealScriptForFoundations(DealScript script)
     {
-      script.Deal("(face(hearts) up").To("foundation.1");
-      script.Deal("(face(clubs) up").To("foundation.2");
-      script.Deal("(face(diamonds) up").To("foundation.3");
-      script.Deal("(face(spades) up").To("foundation.4");
+      script.Deal("face(hearts) up").To("foundation.1");
+      script.Deal("face(clubs) up").To("foundation.2");
+      script.Deal("face(diamonds) up").To("foundation.3");
+      script.Deal("face(spades) up").To("foundation.4");
     }
 
     /// <summary>

@@ -52,11 +52,11 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
             rows.Add (foundRow);
             rows.Add (presentation.CreateMimimalSpacer());
 
-            // Column 3: Create a row that contains reserve and tableau piles.
+            // Column 3: Stack the reserve row above the tableau row.
 
             SideBySideLayout mainRow = new SideBySideLayout {
                 HorizontalContentAlignment = HorizontalAlignment.Stretch,
-                Direction = SpreadDirection.Horizontal,
+                Direction = SpreadDirection.Vertical,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown };
 

@@ -10,14 +10,14 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 	{
 		public FreeCell()
 		{
-			// Builds in alternating colours; the override below accepts any move onto a non-empty
-			// tableau.
+			// Builds in alternating colours; unlike the base rule, the override below also lets an
+			// ace build on a two.
 			TableauBuildSequence = CardFaceSequence.AlternatingColorDescendingRank;
 		}
 
 		protected override bool AllowedToBuildNonEmptyTableau(MovePileAction action)
 		{
-			return true;
+			return action.IsBuilding(TableauBuildSequence);
 		}
 	}
 }

@@ -41,7 +41,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
             var reserves = new SideBySideLayout
             {
                 HorizontalContentAlignment = HorizontalAlignment.Stretch,
-                Direction = SpreadDirection.Horizontal,
+                Direction = SpreadDirection.Vertical,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown,
             };

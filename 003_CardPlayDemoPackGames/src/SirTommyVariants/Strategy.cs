@@ -14,9 +14,9 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
 
 		protected override bool AllowedToBuildFoundation(MovePileAction action)
 		{
-			// Foundation building is allowed only after the stock is empty, on top of the base
-			// rule.
-			return base.AllowedToBuildFoundation(action) && this["stock"].IsEmpty;
+			// Apart from the base rank, foundation building is allowed only after the stock is
+			// empty, on top of the base rule.
+			return base.AllowedToBuildFoundation(action) && (this["stock"].IsEmpty || action.PileBeingMoved.BottomCard.Rank == FoundationBaseRank);
 		}
 	}
 }

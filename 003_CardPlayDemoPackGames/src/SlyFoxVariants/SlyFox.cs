@@ -73,6 +73,9 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
 
         protected override void OnTransactionEnding()
         {
+            // The placing of a batch ends once the waste is empty.
+            if (IsTableauDirty && this[NameOfDealTarget].IsEmpty)
+                Execute(new DelegatingAction { OnExecute = () => IsTableauDirty = false, OnReverse = () => IsTableauDirty = true });
             if (!IsTableauDirty)
                 this.FillFromStockEmptyPilesMatching("tableau.*");
         }

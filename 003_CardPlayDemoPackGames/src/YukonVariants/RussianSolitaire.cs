@@ -11,9 +11,9 @@ namespace CardPlay.DemoPack.Games.YukonVariants
   {
     public RussianSolitaire()
     {
-      // Tableaus build down in rank within the same color; the deal and pickup rules come from
+      // Tableaus build down in rank within the same suit; the deal and pickup rules come from
       // Yukon.
-      TableauBuildSequence = CardFaceSequence.SameColorDescendingRank;
+      TableauBuildSequence = CardFaceSequence.SameSuitDescendingRank;
     }
 
   }

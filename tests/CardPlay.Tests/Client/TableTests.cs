@@ -35,6 +35,12 @@ namespace CardPlay.Tests.Client
                 var space = new Rectangle(Point.Empty, canvas.Size);
                 Assert.All(canvas.Piles, pile => Assert.True(Rectangle.Union(space, pile.Bounds) == space, descriptor.DisplayName + " " + pile.Name + " " + pile.Bounds));
             }
+
+            foreach (var name in new[] { "Eight Off", "Penguin" })
+            {
+                var piles = ((GameCanvas)GameViewModel.Create(Descriptor(name), new SeededSequence(9)).Canvas).Piles;
+                Assert.True(piles.Single(pile => pile.Name == "reserve.1").Bounds.Bottom <= piles.Single(pile => pile.Name == "tableau.1").Bounds.Y, name);
+            }
         }
 
         [Fact]

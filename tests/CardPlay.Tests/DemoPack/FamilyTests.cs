@@ -39,6 +39,8 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move("tableau.5", "tableau.4"));
             Assert.True(game.Move("tableau.2", "tableau.6"));
             Assert.True(game["tableau.2"].TopCard.IsFaceUp);
+
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 7, 7 }, Table.Dealt<Raglan>().PilesNamed("tableau.*").Select(pile => pile.Count));
         }
 
         [Fact]
@@ -51,6 +53,13 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move(new PartLocation("tableau.1", 0), "tableau.2"));
             Assert.True(game.Move(new PartLocation("tableau.1", 1), "tableau.2"));
             Assert.Equal(4, game["tableau.2"].Count);
+
+            var russian = Table.Dealt<RussianSolitaire>();
+            russian.Put("tableau.1", "8H");
+            russian.Put("tableau.2", "7D");
+            russian.Put("tableau.3", "7H");
+            Assert.False(russian.Move("tableau.2", "tableau.1"));
+            Assert.True(russian.Move("tableau.3", "tableau.1"));
         }
 
         [Fact]
@@ -77,6 +86,11 @@ namespace CardPlay.Tests.DemoPack
             Assert.True(game.Move("tableau.1", "reserve.1"));
             Assert.False(game.Move("tableau.1", "reserve.1"));
             Assert.True(game.Move("reserve.1", "reserve.2"));
+
+            game.Put("tableau.2", "10S");
+            Assert.False(game.Move("tableau.1", "tableau.2"));
+            game.Put("tableau.2", "10D");
+            Assert.True(game.Move("tableau.1", "tableau.2"));
         }
 
         [Fact]
@@ -103,6 +117,11 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move(new PartLocation("tableau.1", 0), "tableau.3"));
             Assert.False(game.Move("tableau.1", "tableau.2"));
             Assert.True(game.Move("tableau.2", "tableau.3"));
+
+            var redAndBlack = Table.Dealt<RedAndBlack>();
+            redAndBlack.Put("tableau.1", "8H", "7S");
+            redAndBlack.Put("tableau.2", "9C");
+            Assert.False(redAndBlack.Move(new PartLocation("tableau.1", 0), "tableau.2"));
         }
 
         [Fact]
@@ -116,6 +135,8 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move("tableau.3", "tableau.1"));
             Assert.True(game.Move("tableau.2", "tableau.1"));
             Assert.True(game.Move("tableau.3", "tableau.1"));
+
+            Assert.All(Table.Dealt<Citadel>().PilesNamed("tableau.*").SelectMany(pile => pile), card => Assert.True(card.IsFaceUp));
         }
 
         [Fact]
@@ -128,6 +149,11 @@ namespace CardPlay.Tests.DemoPack
 
             Assert.False(game.Move("tableau.2", "tableau.1"));
             Assert.True(game.Move("tableau.2", "tableau.3"));
+
+            var goodMeasure = Table.Dealt<GoodMeasure>();
+            goodMeasure.Put("tableau.1", "KS");
+            goodMeasure.Put("tableau.2", "QH");
+            Assert.False(goodMeasure.Move("tableau.2", "tableau.1"));
         }
 
         [Fact]
@@ -239,6 +265,12 @@ namespace CardPlay.Tests.DemoPack
 
             Assert.False(game.Move("tableau.1", "tableau.2"));
             Assert.True(game.Move("stock", "tableau.2"));
+
+            var strategy = Table.Dealt<Strategy>();
+            strategy.Put("foundation.1");
+            strategy.Put("stock", "5C", "2H", "AH");
+            Assert.True(strategy.Move("stock", "foundation.1"));
+            Assert.False(strategy.Move("stock", "foundation.1"));
         }
 
         [Fact]
@@ -253,6 +285,12 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Move("tableau.1", "foundation.5"));
             Assert.True(game.Move("tableau.1", "foundation.1"));
             Assert.True(game.Move("tableau.2", "foundation.5"));
+
+            game.Put("waste", "5H");
+            game.Put("tableau.3", "3H");
+            Assert.True(game.Move("waste", "tableau.4"));
+            Assert.True(game.Click(game["stock"].Top));
+            Assert.True(game.Move("tableau.3", "foundation.1"));
         }
 
         [Fact]
@@ -316,6 +354,9 @@ namespace CardPlay.Tests.DemoPack
             Assert.False(game.Click(game["tableau.3"].Top));
             Assert.True(game.Click(game["tableau.1"].Top));
             Assert.True(game["tableau.1"].IsEmpty);
+
+            game.Put("tableau.4", "KC");
+            Assert.False(game.Click(game["stock"].Top));
         }
 
         [Fact]
