@@ -47,16 +47,15 @@ namespace CardPlay.Client.Tools
             return;
          }
 
-         // Capture is taken before the hit test, so an empty spot still holds capture while the
-         // tool stays Inactive.
+         // Capture is taken before the hit test and released again when the press misses every
+         // part.
          this.CaptureElement = inputEvent.InputElement;
 
          var dragSize = DragSize;
          this._dragPosition = ((MouseEventArgs)inputEvent.Args).GetPosition(inputEvent.InputElement);
-         // The detect rectangle spans from the press point minus the drag size up to the press
-         // point. With a drag size of 4x4 and a press at (100,100), it covers (96,96) to
-         // (100,100).
-         this._dragDetect = new Rect(this._dragPosition.X - dragSize.Width, this._dragPosition.Y - dragSize.Height, dragSize.Width, dragSize.Height);
+         // The detect rectangle spans the drag size on either side of the press point. With a drag
+         // size of 4x4 and a press at (100,100), it covers (96,96) to (104,104).
+         this._dragDetect = new Rect(this._dragPosition.X - dragSize.Width, this._dragPosition.Y - dragSize.Height, dragSize.Width * 2, dragSize.Height * 2);
          var mouseEvent = (MouseButtonEventArgs)inputEvent.Args;
          var position = mouseEvent.GetPosition(this.CaptureElement);
 
@@ -64,6 +63,7 @@ namespace CardPlay.Client.Tools
          var location = this.PlayingContext.Canvas.HitTest((int)position.X, (int)position.Y);
          if (location.IsUndefined)
          {
+            this.CaptureElement = null;
             return;
          }
 

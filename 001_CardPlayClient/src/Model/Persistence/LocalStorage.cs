@@ -18,7 +18,7 @@ namespace CardPlay.Client.Model.Persistence
             get
             {
                 var   id   = new Guid("{21353869-E4B1-4451-9169-D402E0620BE4}");
-                var   ctx  = new DataContext();
+                using var   ctx  = new DataContext();
                 var   p    = ctx.Players.Find(id);
 
                 if (p == null)
@@ -39,7 +39,7 @@ namespace CardPlay.Client.Model.Persistence
 
         public void AugmentHistory(RecordOfPlay record)
         {
-            var ctx  = new DataContext();
+            using var ctx  = new DataContext();
 
             GamePlay  play = (GamePlay) record;
 
@@ -53,15 +53,15 @@ namespace CardPlay.Client.Model.Persistence
 
         public IEnumerable<RecordOfPlay> HistoryOfPlayForGame(Guid gameId)
         {
-            var ctx = new DataContext();
+            using var ctx = new DataContext();
 
             var plays = from p in ctx.History where p.IdOfGame == gameId select p;
 
             // The query is materialised before mapping, so conversion to records runs in memory
-            // and not in the database.
+            // and not in the database, and before the context is disposed.
             return (from p in plays.ToArray()
                     select p.ToRecordOfPlay()
-                   );
+                   ).ToArray();
         }
     }
 }
