@@ -46,7 +46,7 @@ namespace CardPlay.Model.CardModel
                 instruction = instruction.Remove(face.Index, face.Length);
             }
 
-            foreach (var word in instruction.Split(new[] { ' ', '(' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var word in instruction.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int count;
                 if (int.TryParse(word, out count))
