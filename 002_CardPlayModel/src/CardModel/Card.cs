@@ -33,10 +33,8 @@ namespace CardPlay.Model.CardModel
         {
             Guard.Against<ArgumentNullException>(face == null, "face");
 
-            // New cards always start face down.
-            _orientation = CardOrientation.FaceDown;
-
             _face = face;
+            // New cards always start face down.
             _orientation = CardOrientation.FaceDown;
             BackDesign = backDesign;
         }
@@ -97,8 +95,7 @@ namespace CardPlay.Model.CardModel
         {
             Contract.Ensures(Contract.Result<string>() != null);
 
-            string result = string.Format(IsFaceUp ? "[{0}]" : "[{0} hidden]", Face);
-            return result;
+            return string.Format(IsFaceUp ? "[{0}]" : "[{0} hidden]", Face);
         }
 
         public override int GetHashCode()

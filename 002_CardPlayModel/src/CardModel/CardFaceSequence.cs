@@ -44,24 +44,24 @@ namespace CardPlay.Model.CardModel
         {
             // The suit predicate rejects every pair and the rank rule is null, so no two cards
             // form a sequence.
-            None = new CardFaceSequenceSpecification(new SuitSequenceSpecification((first, second) => false), null);
-            AnySuitAnyRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DontCare), new RankSequenceSpecification(RankSequence.DontCare));
+            None = new CardFaceSequenceSpecification((first, second) => false, null);
+            AnySuitAnyRank = new CardFaceSequenceSpecification(SuitSequence.DontCare, RankSequence.DontCare);
             // Uses SuitSequence.DifferentSuit, which is separate from the DifferentColor used by
             // the AlternatingColor fields.
-            DifferentSuitDescendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DifferentSuit), new RankSequenceSpecification(RankSequence.DescendingRank));
+            DifferentSuitDescendingRank = new CardFaceSequenceSpecification(SuitSequence.DifferentSuit, RankSequence.DescendingRank);
             // Rank is DontCare, so only the suit is compared.
-            SameSuit = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameSuit), new RankSequenceSpecification(RankSequence.DontCare));
-            SameSuitAdjacentRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameSuit), new RankSequenceSpecification(RankSequence.AdjacentRank));
-            AnySuitAdjacentRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DontCare), new RankSequenceSpecification(RankSequence.AdjacentRank));
-            AnySuitAscendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DontCare), new RankSequenceSpecification(RankSequence.AscendingRank));
-            AnySuitDescendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DontCare), new RankSequenceSpecification(RankSequence.DescendingRank));
-            SameSuitAscendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameSuit), new RankSequenceSpecification(RankSequence.AscendingRank));
-            SameSuitDescendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameSuit), new RankSequenceSpecification(RankSequence.DescendingRank));
-            SameColorDescendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameColor), new RankSequenceSpecification(RankSequence.DescendingRank));
-            AlternatingColorDescendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DifferentColor), new RankSequenceSpecification(RankSequence.DescendingRank));
-            SameColorAscendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.SameColor), new RankSequenceSpecification(RankSequence.AscendingRank));
-            AlternatingColorAscendingRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DifferentColor), new RankSequenceSpecification(RankSequence.AscendingRank));
-            AlternatingColorAdjacentRank = new CardFaceSequenceSpecification(new SuitSequenceSpecification(SuitSequence.DifferentColor), new RankSequenceSpecification(RankSequence.AdjacentRank));
+            SameSuit = new CardFaceSequenceSpecification(SuitSequence.SameSuit, RankSequence.DontCare);
+            SameSuitAdjacentRank = new CardFaceSequenceSpecification(SuitSequence.SameSuit, RankSequence.AdjacentRank);
+            AnySuitAdjacentRank = new CardFaceSequenceSpecification(SuitSequence.DontCare, RankSequence.AdjacentRank);
+            AnySuitAscendingRank = new CardFaceSequenceSpecification(SuitSequence.DontCare, RankSequence.AscendingRank);
+            AnySuitDescendingRank = new CardFaceSequenceSpecification(SuitSequence.DontCare, RankSequence.DescendingRank);
+            SameSuitAscendingRank = new CardFaceSequenceSpecification(SuitSequence.SameSuit, RankSequence.AscendingRank);
+            SameSuitDescendingRank = new CardFaceSequenceSpecification(SuitSequence.SameSuit, RankSequence.DescendingRank);
+            SameColorDescendingRank = new CardFaceSequenceSpecification(SuitSequence.SameColor, RankSequence.DescendingRank);
+            AlternatingColorDescendingRank = new CardFaceSequenceSpecification(SuitSequence.DifferentColor, RankSequence.DescendingRank);
+            SameColorAscendingRank = new CardFaceSequenceSpecification(SuitSequence.SameColor, RankSequence.AscendingRank);
+            AlternatingColorAscendingRank = new CardFaceSequenceSpecification(SuitSequence.DifferentColor, RankSequence.AscendingRank);
+            AlternatingColorAdjacentRank = new CardFaceSequenceSpecification(SuitSequence.DifferentColor, RankSequence.AdjacentRank);
         }
     }
 }

@@ -1,18 +1,17 @@
 namespace CardPlay.Model.CardModel {
     /// <summary>
-    /// Both rules are delegates applied to a card and the card after it. The constructor always
-    /// replaces these initial values.
+    /// Both rules are delegates applied to a card and the card after it.
     /// </summary>
     public class CardFaceSequenceSpecification {
-        public SuitSequenceSpecification SuitsInOrder = new SuitSequenceSpecification(SuitSequence.DontCare);
-        public RankSequenceSpecification RanksInOrder = new RankSequenceSpecification(RankSequence.DontCare);
+        public SuitSequenceSpecification SuitsInOrder;
+        public RankSequenceSpecification RanksInOrder;
 
         public CardFaceSequenceSpecification(
             SuitSequenceSpecification suitSpecification = null,
             RankSequenceSpecification rankSpecification = null) {
             // A null rule means any suit or rank may follow, so callers can give only one rule.
-            SuitsInOrder = suitSpecification ?? new SuitSequenceSpecification(SuitSequence.DontCare);
-            RanksInOrder = rankSpecification ?? new RankSequenceSpecification(RankSequence.DontCare);
+            SuitsInOrder = suitSpecification ?? SuitSequence.DontCare;
+            RanksInOrder = rankSpecification ?? RankSequence.DontCare;
         }
 
         /// <summary>

@@ -32,7 +32,6 @@ namespace CardPlay.Model.CardModel
         {
             Guard.Against<ArgumentNullException>(actions == null, "actions");
 
-            _script = new List<IDealAction>();
             _script.AddRange(actions);
         }
         
@@ -40,7 +39,6 @@ namespace CardPlay.Model.CardModel
         {
             Guard.Against<ArgumentNullException>(target == null, "target");
             
-            _script = new List<IDealAction>();
             uint step = 0;
             // Parse script into pairs, by step, then add in order.
             foreach (string compoundAction in script.Split(Delimiter.CompoundAction))
@@ -82,15 +80,15 @@ namespace CardPlay.Model.CardModel
         private static IDealAction ParseInstruction(uint step, string target, string compoundInstruction)
         {
             string[] instructions = compoundInstruction.Split(new[] { Delimiter.Step }, StringSplitOptions.RemoveEmptyEntries);
-            var seq = new DealSequence();
+            var sequence = new DealSequence();
             // Each parsed instruction is tagged with the segment's step and the target.
-            foreach (DealCardAction action in from add in instructions select DealCardAction.Parse(add))
+            foreach (var action in instructions.Select(DealCardAction.Parse))
             {
                 action.Step = step;
                 action.Target = target;
-                seq.Add(action);
+                sequence.Add(action);
             }
-            return seq;
+            return sequence;
         }
 	}
 }

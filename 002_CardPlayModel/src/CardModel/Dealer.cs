@@ -60,26 +60,26 @@ namespace CardPlay.Model.CardModel
         }
 
         /// <inheritdoc />
-        void IDealContext.DealCard(Predicate<CardFace> selectCard, CardOrientation orientation, string toPile)
+        void IDealContext.DealCard(Predicate<CardFace> cardSelector, CardOrientation orientation, string toPile)
         {
-            Guard.Against<ArgumentNullException>(selectCard == null, "cardSelector != null");
+            Guard.Against<ArgumentNullException>(cardSelector == null, "cardSelector != null");
             Guard.Against<ArgumentNullException>(toPile == null, "toPile != null");
 
             // The first match in deck order is dealt. If no card matches, an
             // InvalidOperationException is thrown.
-            var card = _deck.FirstOrDefault(item => selectCard(item));
+            var card = _deck.FirstOrDefault(item => cardSelector(item));
             Guard.Against<InvalidOperationException>(card == null, "No matching card exists in the deck.");
 
             DealCard(card, orientation, toPile);
         }
 
         /// <inheritdoc />
-        void IDealContext.DealCard(Predicate<CardFace> selectCard, CardOrientation orientation, Func<Card, string> targetSelector)
+        void IDealContext.DealCard(Predicate<CardFace> cardSelector, CardOrientation orientation, Func<Card, string> targetSelector)
         {
-            Guard.Against<ArgumentNullException>(selectCard == null, "cardSelector != null");
+            Guard.Against<ArgumentNullException>(cardSelector == null, "cardSelector != null");
             Guard.Against<ArgumentNullException>(targetSelector == null, "targetSelector != null");
 
-            var card = _deck.FirstOrDefault(item => selectCard(item));
+            var card = _deck.FirstOrDefault(item => cardSelector(item));
             Guard.Against<InvalidOperationException>(card == null, "No matching card exists in the deck.");
 
             // The selector sees the card while it is still in the deck and before its orientation
