@@ -11,7 +11,6 @@ namespace CardPlay.Model.GameModel
 
     using CardPlay.Model.ActionModel;
     using CardPlay.Model.CardModel;
-    using Card = CardPlay.Model.CardModel.Card;
     using CardPlay.Model.GameModel.Actions;
     using CardPlay.Model.GameModel.Presentation;
     using CardPlay.Model.Layout;
@@ -45,9 +44,7 @@ namespace CardPlay.Model.GameModel
             // History reports state changes through NotifyOfStateChange; TransactionEnding lets
             // derived games react through OnTransactionEnding.
             _history = new HistoryOfPlays(this) { HistoryChanged = NotifyOfStateChange };
-            _history.TransactionEnding +=
-                (param0, param1) =>
-                    { OnTransactionEnding(); };
+            _history.TransactionEnding += (sender, e) => OnTransactionEnding();
             NameOfDealTarget = Waste;
         }
 
@@ -337,12 +334,11 @@ namespace CardPlay.Model.GameModel
         { PropertyChanged(this, new PropertyChangedEventArgs(property)); }
         internal void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
         {
-            var lambda = (LambdaExpression)property;
             // A Convert wrapper around the member access, present when the value is converted to
             // TProperty, is unwrapped; a body that is not a member access fails the cast.
-            var memberExpression = lambda.Body is UnaryExpression
-                        ? (MemberExpression)((UnaryExpression)lambda.Body).Operand
-                        : (MemberExpression)lambda.Body;
+            var memberExpression = property.Body is UnaryExpression
+                        ? (MemberExpression)((UnaryExpression)property.Body).Operand
+                        : (MemberExpression)property.Body;
             NotifyOfPropertyChange(memberExpression.Member.Name);
         }
 

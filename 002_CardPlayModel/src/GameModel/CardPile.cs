@@ -230,7 +230,7 @@ namespace CardPlay.Model.GameModel
 
             // The end is clamped to Count, so the number taken is min(end, Count) - start. With
             // Count 5, SubPile(2, 10) takes 3 cards, at positions 2, 3 and 4.
-            return new CardPile(Enumerable.Skip(this, start).Take(Math.Min(end, Count) - start));
+            return new CardPile(this.Skip(start).Take(Math.Min(end, Count) - start));
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ namespace CardPlay.Model.GameModel
         public static void FillFromReserveEmptyPilesMatching(this CardGame cardGame, string pattern)
         {
             // Expects the game to hold a pile named "reserve".
-            cardGame.FillEmptyPilesMatching(pattern, cardGame["reserve"]);
+            cardGame.FillEmptyPilesMatching(pattern, cardGame[CardGame.Reserve]);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace CardPlay.Model.GameModel
             cardGame.FillEmptyPilesMatching(pattern, cardGame[cardGame.NameOfDealTarget]);
             // Each call fills only piles that are still empty, so the stock only tops up what the
             // deal target could not cover.
-            cardGame.FillEmptyPilesMatching(pattern, cardGame["stock"]);
+            cardGame.FillEmptyPilesMatching(pattern, cardGame[CardGame.Stock]);
         }
 
         /// <summary>

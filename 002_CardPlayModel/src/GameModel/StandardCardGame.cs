@@ -53,8 +53,7 @@ namespace CardPlay.Model.GameModel
 
             NamesOfAdditionalPiles.AddRange(new[] { StandardPileNames.Stock, StandardPileNames.Waste });
             TotalDecks = 1;
-            // Gives Math.Min(SuitsPerDeck, 128).
-            TotalFoundations = StandardPileNames.Foundations.Take(CardFace.SuitsPerDeck).Count();
+            TotalFoundations = CardFace.SuitsPerDeck;
             TotalTableaus = 4;
             FoundationBaseRank = Rank.Ace;
             FoundationBuildSequence = CardFaceSequence.SameSuitAscendingRank;
@@ -112,7 +111,7 @@ namespace CardPlay.Model.GameModel
 
         protected override IEnumerable<Card> CardsInInitialDeal
         {
-            get { return DeckFactory.CombineIdenticalDecks(TotalDecks, 0); }
+            get { return DeckFactory.CombineIdenticalDecks(TotalDecks); }
         }
 
         #region Virtual Protected Members

@@ -55,7 +55,7 @@ namespace CardPlay.Model.GameModel.Actions
         public static bool IsActingOnNonFoundationFaceUpTopCard(this GameAction action)
         {
             // Foundations are recognised only by a pile name matching "foundation.*".
-            return !action.Location.Matches("foundation.*") && action.IsActingOnFaceUpTopCard();
+            return !action.Location.Matches(CardGame.AnyFoundation) && action.IsActingOnFaceUpTopCard();
         }
 
         public static bool IsActingOnEntirePile(this PileAction action)
@@ -169,9 +169,8 @@ namespace CardPlay.Model.GameModel.Actions
 
         public static bool IsBuildingTwoDeckFoundation(this MovePileAction action, bool alternateDirection = true)
         {
-            // Foundations with ordinal 4 or lower build upward, and the higher ordinals build
-            // downward.
-            var foundationAscending = StandardPileNames.GetOrdinal(action.TargetPile) <= 4;
+            // The first deck's foundations build upward, and the second deck's build downward.
+            var foundationAscending = StandardPileNames.GetOrdinal(action.TargetPile) <= CardFace.SuitsPerDeck;
             // When alternateDirection is false, every foundation builds upward.
             var buildingAscendingFoundation = foundationAscending || !alternateDirection;
 
@@ -179,14 +178,14 @@ namespace CardPlay.Model.GameModel.Actions
             {
                 // Only allow building on an empty foundation when moving an empty pile (base suits not relevant) or
                 // when moving a base card that is not already building on a foundation of the same suit.
-                if (action.CardGame.NonEmptyPilesNamed(StandardPileNames.RangePatternForFoundations(foundationAscending ? 1 : 5, 4))
+                if (action.CardGame.NonEmptyPilesNamed(StandardPileNames.RangePatternForFoundations(foundationAscending ? 1 : CardFace.SuitsPerDeck + 1, CardFace.SuitsPerDeck))
                     .Any(pile => pile.BottomCard.Suit == action.PileBeingMoved.BottomCard.Suit))
                 {
                     return false;
                 }
             }
 
-            return action.TargetPile.Location.Matches("foundation.*") && action.TargetPile.Count < CardFace.RanksPerSuit && (buildingAscendingFoundation ? action.IsBuildingSingleCardSameSuitAscendingRank() : action.IsBuildingSingleCardSameSuitDescendingRank());
+            return action.TargetPile.Location.Matches(CardGame.AnyFoundation) && action.TargetPile.Count < CardFace.RanksPerSuit && (buildingAscendingFoundation ? action.IsBuildingSingleCardSameSuitAscendingRank() : action.IsBuildingSingleCardSameSuitDescendingRank());
         }
 
         /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;
 using CardPlay.Model.ActionModel;
-using CardPlay.Model.GameModel;
-using CardPlay.Model.GameModel.Actions;
 
 namespace CardPlay.Model.GameModel.Actions
 {
@@ -16,11 +14,11 @@ namespace CardPlay.Model.GameModel.Actions
 	{
         public CollectTableauAction(CardGame cardGame, PartLocation targetLocation)
 		{
-            Guard.Against<ArgumentNullException>(cardGame == null, "game");
+            Guard.Against<ArgumentNullException>(cardGame == null, "cardGame");
 
             // source piles are 'tableau\d*
             // empty piles are ignored...
-	        IEnumerable<CardPile> nonEmptyTableauPiles = from pile in cardGame.PilesNamed("tableau.*") where !pile.IsEmpty select pile;
+	        IEnumerable<CardPile> nonEmptyTableauPiles = from pile in cardGame.PilesNamed(CardGame.AnyTableau) where !pile.IsEmpty select pile;
 	        List<PartLocation> topCardLocations = (from pile in nonEmptyTableauPiles select pile.Top).ToList();
 
 		    while (topCardLocations.Count > 0)
@@ -28,7 +26,7 @@ namespace CardPlay.Model.GameModel.Actions
 		        int index = topCardLocations.Count;
                 while (index > 0)
                 {
-                    // if index if 0, then this is the last time through...
+                    // if index is 0, then this is the last time through...
                     PartLocation location = topCardLocations[--index];
                     if (cardGame.CardAt(location).IsFaceUp)
                     {
@@ -38,7 +36,7 @@ namespace CardPlay.Model.GameModel.Actions
                     // Incremented before each move, so the first card lands at the given Index
                     // plus one.
                     ++targetLocation.Index;
-                    Add (new MoveCardAction(cardGame, location, targetLocation));
+                    Add(new MoveCardAction(cardGame, location, targetLocation));
                     if (location.Index > 0)
                     {
                         topCardLocations[index] = location.PreviousLocation;

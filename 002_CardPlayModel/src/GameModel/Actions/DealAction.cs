@@ -3,7 +3,6 @@ using System.Linq;
 using CardPlay.Model.ActionModel;
 using CardPlay.Model.CardModel;
 
-// ReSharper disable once CheckNamespace
 namespace CardPlay.Model.GameModel.Actions
 {
     /// <summary>
@@ -38,7 +37,7 @@ namespace CardPlay.Model.GameModel.Actions
             _flipAction = new ComplexAction(
                 from card in _moveAction.PileBeingMoved
                 where !card.IsFaceUp
-                select (IAction)new FlipCardAction(cardGame, fromPile.LocationOf(card)));
+                select new FlipCardAction(cardGame, fromPile.LocationOf(card)));
         }
 
         /// <summary>

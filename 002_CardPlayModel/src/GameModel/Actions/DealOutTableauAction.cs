@@ -16,7 +16,7 @@ namespace CardPlay.Model.GameModel.Actions
         public DealOutTableauAction(CardGame cardGame, PartLocation location)
             : base(cardGame, location)
         {
-            TargetPattern = "tableau.*";
+            TargetPattern = CardGame.AnyTableau;
         }
 
         public string TargetPattern { get; set; }

@@ -47,9 +47,8 @@ namespace CardPlay.Model.GameModel.Actions
 
         protected GameAction(CardGame cardGame, PartLocation location)
         {
-            // A null game throws ArgumentNullException when contract checks are on; the location
-            // is stored as given.
-            Guard.Against<ArgumentNullException>(cardGame == null, "game");
+            // A null game throws ArgumentNullException; the location is stored as given.
+            Guard.Against<ArgumentNullException>(cardGame == null, "cardGame");
             _game = cardGame;
             // Location has a private setter, so this constructor is the only place it is set.
             Location = location;

@@ -3,7 +3,6 @@ using System.Linq;
 using CardPlay.Model.ActionModel;
 using CardPlay.Model.CardModel;
 
-// ReSharper disable once CheckNamespace
 namespace CardPlay.Model.GameModel.Actions
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using CardPlay.Model.GameModel;
-// ReSharper disable once CheckNamespace
 namespace CardPlay.Model.GameModel.Actions
 {
     /// <summary>

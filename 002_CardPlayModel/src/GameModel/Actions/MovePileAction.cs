@@ -1,9 +1,7 @@
 using System;
 using CardPlay.Model.ActionModel;
 using CardPlay.Model.CardModel;
-using CardPlay.Model.GameModel;
 
-// ReSharper disable once CheckNamespace
 namespace CardPlay.Model.GameModel.Actions
 {
     /// <summary>

@@ -7,9 +7,9 @@ namespace CardPlay.Model.GameModel.Actions
         public PeekCardAction(CardGame cardGame, PartLocation cardLocation) : base(cardGame, cardLocation) { }
 
         /// <summary>
-        /// The guard always fires: a peek is never executed or reversed, only read.
+        /// A peek is never executed or reversed, only read.
         /// </summary>
-        protected override void OnExecute() { Guard.Against<InvalidOperationException>(true, "PeekCardAction.OnExecute"); }
-        protected override void OnReverse() { Guard.Against<InvalidOperationException>(true, "PeekCardAction.OnReverse"); }
+        protected override void OnExecute() { throw new InvalidOperationException("PeekCardAction.OnExecute"); }
+        protected override void OnReverse() { throw new InvalidOperationException("PeekCardAction.OnReverse"); }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using CardPlay.Model.CardModel;
-using CardPlay.Model.GameModel;
 
 namespace CardPlay.Model.GameModel.Actions
 {

@@ -1,8 +1,6 @@
 using System;
 using CardPlay.Model.ActionModel;
-using CardPlay.Model.GameModel;
 
-// ReSharper disable once CheckNamespace
 namespace CardPlay.Model.GameModel.Actions
 {
     /// <summary>
