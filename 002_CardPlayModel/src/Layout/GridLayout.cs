@@ -61,14 +61,14 @@ namespace CardPlay.Model.Layout
             }
         }
 
-        public double? GetRowScalingFactor(int column)
+        public double? GetRowScalingFactor(int row)
         {
-            if (!_vertScalingFactors.ContainsKey(column))
+            if (!_vertScalingFactors.ContainsKey(row))
             {
                 return null;
             }
 
-            return _vertScalingFactors[column];
+            return _vertScalingFactors[row];
         }
 
         public void SetRowScalingFactors(params double?[] list)
@@ -176,14 +176,14 @@ namespace CardPlay.Model.Layout
 
             if (bounds.Height != totalRequired.Height)
             {
-                var scalableHeigth = _vertScalingFactors.Keys.Select(n => _rowHeights[n]).Sum();
-                if (scalableHeigth > 0)
+                var scalableHeight = _vertScalingFactors.Keys.Select(n => _rowHeights[n]).Sum();
+                if (scalableHeight > 0)
                 {
                     var scalableFactors = _vertScalingFactors.Values.Sum();
-                    scalableHeigth = Math.Max(0, bounds.Height - (totalRequired.Height - scalableHeigth));
+                    scalableHeight = Math.Max(0, bounds.Height - (totalRequired.Height - scalableHeight));
                     foreach (var factor in _vertScalingFactors)
                     {
-                        _rowHeights[factor.Key] = (int)((scalableHeigth * factor.Value) / scalableFactors);
+                        _rowHeights[factor.Key] = (int)((scalableHeight * factor.Value) / scalableFactors);
                     }
                 }
             }

@@ -52,9 +52,8 @@ namespace CardPlay.Model.Layout
             if (Collapsed || !Children.Any())
                 return Primitives.Size.Empty;
 
-            // This counts the gaps between visible children, not the children: four visible piles
-            // give three gaps.
-            var visibleChildCount = VisibleChildren.Count() - 1;
+            // Four visible piles give three gaps.
+            var gapCount = VisibleChildren.Count() - 1;
 
             var offered = availableSize;
             var min = Primitives.Size.Empty;
@@ -66,7 +65,7 @@ namespace CardPlay.Model.Layout
                     // Reserve the minimum spacing, clamped at zero, and offer every child the
                     // whole remainder rather than a share. Width 100 with three gaps and
                     // MinimumSpacing 2 offers 94 to each child.
-                    offered.Width = Math.Max(0, offered.Width - (visibleChildCount * MinimumSpacing));
+                    offered.Width = Math.Max(0, offered.Width - (gapCount * MinimumSpacing));
 
                     foreach (var site in VisibleChildren)
                     {
@@ -78,12 +77,12 @@ namespace CardPlay.Model.Layout
                     // Tight spacing gives the lower bound and loose spacing the upper. Three
                     // children 20 wide with spacing from 2 to 10 give widths from 64 to 80, at the
                     // tallest child's height.
-                    max.Width = min.Width + visibleChildCount * MaximumSpacing;
-                    min = new Primitives.Size(min.Width + visibleChildCount * MinimumSpacing, max.Height);
+                    max.Width = min.Width + gapCount * MaximumSpacing;
+                    min = new Primitives.Size(min.Width + gapCount * MinimumSpacing, max.Height);
                     break;
 
                 case SpreadDirection.Vertical:
-                    offered.Height = Math.Max(0, offered.Height - (visibleChildCount * MinimumSpacing));
+                    offered.Height = Math.Max(0, offered.Height - (gapCount * MinimumSpacing));
 
                     foreach (var site in VisibleChildren)
                     {
@@ -92,8 +91,8 @@ namespace CardPlay.Model.Layout
                         max.Width = Math.Max(max.Width, site.MeasuredSize.Width);
                     }
 
-                    max.Height = min.Height + visibleChildCount * MaximumSpacing;
-                    min = new Primitives.Size(max.Width, min.Height + visibleChildCount * MinimumSpacing);
+                    max.Height = min.Height + gapCount * MaximumSpacing;
+                    min = new Primitives.Size(max.Width, min.Height + gapCount * MinimumSpacing);
                     break;
             }
 
@@ -109,11 +108,10 @@ namespace CardPlay.Model.Layout
             if (!Children.Any())
                 return;
 
-            var visibleChildren = VisibleChildren;
             // This sums both dimensions. Only the one along Direction is kept; the other is
             // replaced below.
-            var combinedSize = visibleChildren.Aggregate(Primitives.Size.Empty, (result, site) => result + site.MeasuredSize);
-            var childCount = VisibleChildren.Count() - 1;
+            var combinedSize = VisibleChildren.Aggregate(Primitives.Size.Empty, (result, site) => result + site.MeasuredSize);
+            var gapCount = VisibleChildren.Count() - 1;
 
             switch (Direction)
             {
@@ -123,8 +121,8 @@ namespace CardPlay.Model.Layout
                         // division and clamped to the spacing limits. Width 100 with children
                         // totalling 60 and two gaps gives 40 / 2 = 20, clamped to 10. A single
                         // child has no gaps, so spacing is 0 and nothing is divided.
-                        var spacing = childCount > 0 ? Math.Min(Math.Max(MinimumSpacing, (bounds.Width - combinedSize.Width) / childCount), MaximumSpacing) : 0;
-                        combinedSize.Width += spacing * childCount;
+                        var spacing = gapCount > 0 ? Math.Min(Math.Max(MinimumSpacing, (bounds.Width - combinedSize.Width) / gapCount), MaximumSpacing) : 0;
+                        combinedSize.Width += spacing * gapCount;
                         // Only the block's width takes part in alignment; every child spans the
                         // full Bounds height.
                         combinedSize.Height = Bounds.Height;
@@ -145,9 +143,9 @@ namespace CardPlay.Model.Layout
 
                 case SpreadDirection.Vertical:
                     {
-                        var spacing = childCount > 0 ? Math.Min(Math.Max(MinimumSpacing, (Bounds.Height - combinedSize.Height) / childCount), MaximumSpacing) : 0;
+                        var spacing = gapCount > 0 ? Math.Min(Math.Max(MinimumSpacing, (Bounds.Height - combinedSize.Height) / gapCount), MaximumSpacing) : 0;
                         combinedSize.Width = Bounds.Width;
-                        combinedSize.Height += spacing * childCount;
+                        combinedSize.Height += spacing * gapCount;
 
                         var start = combinedSize.PositionWithin(Bounds, HorizontalContentAlignment, VerticalContentAlignment).Location;
 

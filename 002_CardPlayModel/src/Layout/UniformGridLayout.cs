@@ -20,7 +20,7 @@ namespace CardPlay.Model.Layout
             foreach (var site in VisibleChildren)
                 site.Measure(context, cellSize);
 
-            var resultCellSize = VisibleChildren.Aggregate(Size.Empty, (result, site) => ExtensionsToSize.BeyondLowerLimit(result, site.MeasuredSize));
+            var resultCellSize = VisibleChildren.Aggregate(Size.Empty, (result, site) => result.BeyondLowerLimit(site.MeasuredSize));
             // The desired size is the grid of largest cells. Children up to 120 by 80 in a 3 by 2
             // grid ask for 360 by 160.
             return new Size(Columns * resultCellSize.Width, Rows * resultCellSize.Height);

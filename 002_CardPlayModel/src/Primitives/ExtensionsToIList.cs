@@ -15,8 +15,8 @@ namespace CardPlay.Model.Primitives
                 var k = next(n);
                 var value = list[n];
                 list[n] = list[k];
-                    list[k] = value;
-                }
+                list[k] = value;
+            }
             return list;
         }
     }
