@@ -44,7 +44,7 @@ namespace CardPlay.DemoPack.Games
             // Three columns in one row: tableaus, spacer, stock.
             var board = new GridLayout { Columns = 3, Rows = 1, HorizontalContentAlignment = HorizontalAlignment.Stretch, VerticalContentAlignment = VerticalAlignment.Center };
             board.Add(allTableaus);
-            board.Add(presentation.CreateMimimalSpacer());
+            board.Add(presentation.CreateMinimalSpacer());
             board.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
 
             return board;

@@ -57,10 +57,10 @@ namespace CardPlay.DemoPack.Games
 
             var board = new GridLayout { Columns = 3, Rows = 2, HorizontalContentAlignment = HorizontalAlignment.Stretch, VerticalContentAlignment = VerticalAlignment.Center };
             board.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
-            board.Add(presentation.CreateMimimalSpacer());
+            board.Add(presentation.CreateMinimalSpacer());
             board.Add(allFoundations);
-            board.Add(presentation.CreateMimimalSpacer());
-            board.Add(presentation.CreateMimimalSpacer());
+            board.Add(presentation.CreateMinimalSpacer());
+            board.Add(presentation.CreateMinimalSpacer());
             board.Add(allTableaus);
 
             return board;

@@ -34,7 +34,7 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
         // for a card height of 96 this is 144.
         area.MinimumSize = new Model.Primitives.Size(0, presentation.Metrics.CardSize.Height * 3 / 2);
         presentation.AddPiles(area, set, StandardStyles.Tableau);
-        tableauSpread.Add(presentation.CreateMimimalSpacer());
+        tableauSpread.Add(presentation.CreateMinimalSpacer());
       }
 
       // One column of foundations per deck, so two decks give two columns of SuitsPerDeck piles
@@ -42,7 +42,7 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
       var foundationCount = TotalFoundations / Model.CardModel.CardFace.SuitsPerDeck;
       for (var n = 0; n < foundationCount; n++)
       {
-        mainSpread.Add(presentation.CreateMimimalSpacer());
+        mainSpread.Add(presentation.CreateMinimalSpacer());
         var area = presentation.CreateColumnLayout();
         mainSpread.Add(area);
         presentation.AddPiles(area,

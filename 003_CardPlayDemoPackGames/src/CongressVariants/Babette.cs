@@ -59,7 +59,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             var game = new GridLayout { Columns = 2, Rows = 2, HorizontalContentAlignment = HorizontalAlignment.Left };
             game.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
             game.Add(foundations);
-            game.Add(presentation.CreateMimimalSpacer());
+            game.Add(presentation.CreateMinimalSpacer());
             game.Add(tableaux);
 
             return game;

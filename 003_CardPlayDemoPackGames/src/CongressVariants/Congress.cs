@@ -52,11 +52,11 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             };
             presentationLayout.Add(presentation.CreatePileVisual("stock",
                 presentation.StyleForStock(this)));
-            presentationLayout.Add(presentation.CreateMimimalSpacer());
+            presentationLayout.Add(presentation.CreateMinimalSpacer());
             presentationLayout.Add(foundationsLayout);
             presentationLayout.Add(presentation.CreatePileVisual("waste",
                 presentation.StyleForWaste()));
-            presentationLayout.Add(presentation.CreateMimimalSpacer());
+            presentationLayout.Add(presentation.CreateMinimalSpacer());
             presentationLayout.Add(tableauLayout);
 
             return presentationLayout;

@@ -63,7 +63,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
       deckDiscardPanel.Add(presentation.CreatePileVisual("waste", presentation.StyleForWaste()));
       left.Add(deckDiscardPanel);
       // Add a spacer between the stock and waste and the foundations.
-      left.Add(presentation.CreateMimimalSpacer());
+      left.Add(presentation.CreateMinimalSpacer());
       // Add row to hold the foundations
 
       var foundations = presentation.CreateRowLayout(HorizontalAlignment.Center);

@@ -43,7 +43,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
                 };
 
             layout.Add(presentation.CreatePileVisual("stock", CreateStockStyle(metrics)));
-            layout.Add(PresentationExtensions.CreateMimimalSpacer(presentation));
+            layout.Add(PresentationExtensions.CreateMinimalSpacer(presentation));
 
             var foundations = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
 
@@ -55,7 +55,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
 
             layout.Add(foundations);
             layout.Add(presentation.CreatePileVisual("waste", PresentationExtensions.StyleForWaste(presentation)));
-            layout.Add(PresentationExtensions.CreateMimimalSpacer(presentation));
+            layout.Add(PresentationExtensions.CreateMinimalSpacer(presentation));
 
             var tableaus = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
 

@@ -65,7 +65,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
             wasteCell.Add (presentation.CreatePileVisual (AlternateWaste, presentation.StyleForWaste()));
             
             firstRow.Add (wasteCell);
-            firstRow.Add (presentation.CreateMimimalSpacer());
+            firstRow.Add (presentation.CreateMinimalSpacer());
 
             // Line 1: Create a row that contains foundation piles.
 

@@ -36,7 +36,7 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
 
             // tableaus and waste
             {
-                rootLayout.Add(presentation.CreateMimimalSpacer());
+                rootLayout.Add(presentation.CreateMinimalSpacer());
 
                 var innerCol = presentation.CreateColumnLayout();
                 rootLayout.Add(innerCol);
@@ -60,11 +60,11 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
                 presentation.AddPiles(row2, NamesOfTableaus.Skip(6), AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Top, presentation.Metrics.CardSize, false));
 
                 innerCol.Add(row1);
-                innerCol.Add(presentation.CreateMimimalSpacer());
+                innerCol.Add(presentation.CreateMinimalSpacer());
                 innerCol.Add(row2);
             }
 
-            rootLayout.Add(presentation.CreateMimimalSpacer());
+            rootLayout.Add(presentation.CreateMinimalSpacer());
 
             // add spread foundations on right
             { 

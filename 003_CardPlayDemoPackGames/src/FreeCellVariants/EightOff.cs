@@ -50,7 +50,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
                 }
             
             rows.Add (foundRow);
-            rows.Add (presentation.CreateMimimalSpacer());
+            rows.Add (presentation.CreateMinimalSpacer());
 
             // Column 3: Stack the reserve row above the tableau row.
 

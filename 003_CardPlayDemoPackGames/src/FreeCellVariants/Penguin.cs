@@ -64,7 +64,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
                 // Grid of three columns: the reserve and tableau stack, a spacer, then the
                 // foundation column, in that order.
                 top.Add(reserves);
-                top.Add(presentation.CreateMimimalSpacer());
+                top.Add(presentation.CreateMinimalSpacer());
                 {
                     var foundation = presentation.CreateColumnLayout(VerticalAlignment.Stretch);
                     foreach (var name in PilesNamed("foundation.*").Select(pile => pile.Name))

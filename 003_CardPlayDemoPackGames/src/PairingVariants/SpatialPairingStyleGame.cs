@@ -38,7 +38,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants {
 
             var root = presentation.CreateRowLayout(HorizontalAlignment.Center);
             root.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
-            root.Add(presentation.CreateMimimalSpacer());
+            root.Add(presentation.CreateMinimalSpacer());
             var tabl = new UniformGridLayout() {
                 Columns = TableauColumns,
                 Rows = TableauRows

@@ -83,7 +83,7 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
                 ContentFit = ContentFit.FitBounds | ContentFit.FitHeight,
                 HorizontalAlignment = HorizontalAlignment.Left
             };
-            topRow.Add(presentation.CreateMimimalSpacer());
+            topRow.Add(presentation.CreateMinimalSpacer());
             topRow.Add(presentation.CreatePileVisual("reserve", prepPyramidStacks));
 
             return topRow;

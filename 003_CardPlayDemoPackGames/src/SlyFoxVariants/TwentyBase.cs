@@ -45,7 +45,7 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
             SideBySideLayout stockWasteColumn = presentation.CreateColumnLayout();
 
             rootLayout.Add(stockWasteColumn);
-            rootLayout.Add(presentation.CreateMimimalSpacer());
+            rootLayout.Add(presentation.CreateMinimalSpacer());
 
             PrepareStockPresentation(presentation, stockWasteColumn);
 
@@ -56,14 +56,14 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
                 };
 
                 rootLayout.Add(tableaus);
-                rootLayout.Add(presentation.CreateMimimalSpacer());
+                rootLayout.Add(presentation.CreateMinimalSpacer());
             
                 // foundations
                 var repeatedRanks = new[] { Rank.Ace, Rank.King };
 
                 for (int i = 0; i < repeatedRanks.Length; i++)
                 {
-                    rootLayout.Add(presentation.CreateMimimalSpacer());
+                    rootLayout.Add(presentation.CreateMinimalSpacer());
 
                     SideBySideLayout foundationColumn = presentation.CreateColumnLayout();
                     rootLayout.Add(foundationColumn);

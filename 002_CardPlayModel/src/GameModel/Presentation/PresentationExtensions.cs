@@ -69,7 +69,7 @@ namespace CardPlay.Model.GameModel.Presentation
             return new LayoutArea { MinimumSize = new Size(width, height) };
         }
 
-        public static ILayoutSite CreateMimimalSpacer(this IPresentationContext presentation)
+        public static ILayoutSite CreateMinimalSpacer(this IPresentationContext presentation)
         {
             return presentation.CreateSpacer(presentation.Metrics.MinSpacingAcross, presentation.Metrics.MinSpacingDown);
         }
