@@ -166,8 +166,7 @@ namespace CardPlay.Model.GameModel.Presentation
 
             // The array is freshly zeroed, so card 0 sits at (0,0) and starting at index 1 builds
             // every later offset from it.
-            Size[] points = SetStackedCardPlacement(new Size[pile.Count], pile, 1, stackingOffsetOnFaceUpCard, stackingOffsetOnFaceDownCard);
-            return points;
+            return SetStackedCardPlacement(new Size[pile.Count], pile, 1, stackingOffsetOnFaceUpCard, stackingOffsetOnFaceDownCard);
         }
 
         /// <summary>
