@@ -350,7 +350,7 @@ namespace CardPlay.Model.GameModel
         {
             get { return _maximumDeals; }
             // 0 and 1 behave alike, since the initial deal already sets TotalDeals to 1.
-            set { Guard.Against<ArgumentException>(!(value == null || value >= 0), "RedealLimit"); _maximumDeals = value; }
+            set { Guard.Against<ArgumentException>(!(value == null || value >= 0), "MaximumDeals"); _maximumDeals = value; }
         }
 
         /// <summary>
