@@ -62,7 +62,7 @@ namespace CardPlay.DemoPack.Games
       {
         Arrangement = ArrangeFoundation,
         AllowsPickup = Rules.IsActingOnEntirePile,
-        AllowsMove = action => !action.TargetPile.IsEmpty && Rules.IsBuildingSameSuitAscendingRank(action),
+        AllowsMove = action => !action.TargetPile.IsEmpty && action.IsBuildingSameSuitAscendingRank(),
       };
     }
 
@@ -196,8 +196,8 @@ namespace CardPlay.DemoPack.Games
 
       playingRules.At("tableau.*").
         ConditionallyPermit<RemovePileAction>(Rules.IsActingOnFaceUpTopCard).
-        ConditionallyPermit<MovePileAction>(action => Rules.IsMovingSingleCard(action) &&
-          Rules.IsBuilding(action, TableauBuildSequence) &&
+        ConditionallyPermit<MovePileAction>(action => action.IsMovingSingleCard() &&
+          action.IsBuilding(TableauBuildSequence) &&
           (action.SourcePile.Location.Matches("tableau.*") ||
            action.SourcePile.Location.Matches("reserve.*") && Behaviors[action.SourcePile] == _dividingBehavior));
     }

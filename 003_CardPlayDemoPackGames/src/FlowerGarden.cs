@@ -69,13 +69,13 @@ namespace CardPlay.DemoPack.Games
             // Pickup in the reserve needs the chosen card to be face up.
             playingRules.At("reserve")
                 .Permit<RemovePileAction>()
-                .When(action => Action.IsActingOnFaceUpCard(action));
+                .When(action => action.IsActingOnFaceUpCard());
         }
 
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)
         {
             // Tableau pickup moves only the face-up top card, never a run.
-            return Action.IsActingOnFaceUpTopCard(action);
+            return action.IsActingOnFaceUpTopCard();
         }
     }
 }

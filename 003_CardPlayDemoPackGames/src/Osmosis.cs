@@ -60,12 +60,12 @@ namespace CardPlay.DemoPack.Games
             // foundations.
             layout.Add(firstCol);
             firstCol.Add(presentation.CreatePileVisual("stock", CreateStockStyle(metrics)));
-            firstCol.Add(presentation.CreatePileVisual("waste", PresentationExtensions.StyleForWaste(presentation)));
+            firstCol.Add(presentation.CreatePileVisual("waste", presentation.StyleForWaste()));
 
             // Second Column - Tableaus  
-            var secondCol = PresentationExtensions.CreateColumnLayout(presentation, VerticalAlignment.Top);
+            var secondCol = presentation.CreateColumnLayout(VerticalAlignment.Top);
             layout.Add(secondCol);
-            PresentationExtensions.AddPiles(presentation, secondCol, NamesOfTableaus,
+            presentation.AddPiles(secondCol, NamesOfTableaus,
                 new VisualTraits
                 {
                     Arrangement = CardArrangement.StackLeftToRight,
@@ -73,7 +73,7 @@ namespace CardPlay.DemoPack.Games
                 });
 
             //--Foundation--
-            var thirdCol = PresentationExtensions.CreateColumnLayout(presentation, VerticalAlignment.Top);
+            var thirdCol = presentation.CreateColumnLayout(VerticalAlignment.Top);
             layout.Add(thirdCol);
 
             // The style changes below are applied to the object returned by Foundation.
@@ -86,7 +86,7 @@ namespace CardPlay.DemoPack.Games
             // The cues are refreshed through this callback so the hints follow the current
             // foundation contents.
             style.UpdateBaseCues = UpdateFoundationHints;
-            PresentationExtensions.AddPiles(presentation, thirdCol, NamesOfFoundations, style); 
+            presentation.AddPiles(thirdCol, NamesOfFoundations, style); 
             //--Foundation-- 
 
             return layout;

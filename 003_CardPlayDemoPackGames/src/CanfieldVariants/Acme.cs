@@ -39,7 +39,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)
         {
             // Restricts pickup from the tableau to its face-up top card, so runs cannot be moved.
-            return Action.IsActingOnFaceUpTopCard(action);
+            return action.IsActingOnFaceUpTopCard();
         }
 
     }

@@ -40,7 +40,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         {
             // Only the face-up top card of a tableau can be picked up.
             return action.Location.Matches("tableau.*")
-                && Action.IsActingOnFaceUpTopCard(action);
+                && action.IsActingOnFaceUpTopCard();
         }
 
         protected override void OverridePlayingRules(PlayingRules playingRules)
@@ -56,7 +56,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
                 return AllowedToBuildFoundation(action);
             else if (action.Location.Matches("waste"))
                 return !action.TargetPile.IsEmpty
-                    && Action.IsBuildingSingleCardSameSuitUpOrDown(action);
+                    && action.IsBuildingSingleCardSameSuitUpOrDown();
             else
                 return false;
         }
@@ -64,7 +64,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
             // Refuses building on a foundation started by the other deck.
-            return Action.IsBuildingTwoDeckFoundation(action, alternateDirection: true);
+            return action.IsBuildingTwoDeckFoundation(alternateDirection: true);
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
 
         protected virtual bool IsTableauPickupIsAllowed(RemovePileAction action)
         {
-            return Action.IsActingOnFaceUpTopCard(action);
+            return action.IsActingOnFaceUpTopCard();
         }
 
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)
@@ -86,7 +86,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
             // Needs two-deck foundations with identical base cards.
-            return Action.IsBuildingTwoDeckFoundationWithIdenticalBase(action);
+            return action.IsBuildingTwoDeckFoundationWithIdenticalBase();
         }
 
         protected override bool AllowedToBuildEmptyTableau(MovePileAction action)

@@ -6,7 +6,6 @@ using CardPlay.Model.GameModel.Actions;
 using CardPlay.Model.Layout;
 using CardPlay.Model.ActionModel;
 using CardPlay.Model.Primitives;
-using Rules = CardPlay.Model.GameModel.Actions.Action;
 
 namespace CardPlay.DemoPack.Games.CongressVariants
 {
@@ -68,9 +67,9 @@ namespace CardPlay.DemoPack.Games.CongressVariants
       // In the first phase only the top face-up card may be lifted from a tableau; after that a
       // single card or a descending run of any suits may be moved.
       if (action.Location.Matches("tableau.*") && InFirstGamePhase)
-        return Rules.IsActingOnFaceUpTopCard(action);
+        return action.IsActingOnFaceUpTopCard();
       else
-        return Rules.IsActingOnFaceUpTopPile(action) && (action.PileBeingRemoved.Count == 1 || action.PileBeingRemoved.IsInSequence(CardFaceSequence.AnySuitDescendingRank));
+        return action.IsActingOnFaceUpTopPile() && (action.PileBeingRemoved.Count == 1 || action.PileBeingRemoved.IsInSequence(CardFaceSequence.AnySuitDescendingRank));
     }
 
     protected override bool AllowedToBuildEmptyTableau(MovePileAction action)
@@ -85,7 +84,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
 
     protected override bool AllowedToBuildFoundation(MovePileAction action)
     {
-      return Rules.IsBuildingTwoDeckFoundationWithIdenticalBase(action);
+      return action.IsBuildingTwoDeckFoundationWithIdenticalBase();
     }
 
     /// <summary>

@@ -131,7 +131,7 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
     protected override bool AllowedToPickupAtTableau(RemovePileAction action)
     {
       // Only single cards may move between tableaus.
-      return Action.IsActingOnFaceUpTopCard(action);
+      return action.IsActingOnFaceUpTopCard();
     }
 
     /// <summary>

@@ -43,9 +43,9 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
                 };
 
             layout.Add(presentation.CreatePileVisual("stock", CreateStockStyle(metrics)));
-            layout.Add(PresentationExtensions.CreateMinimalSpacer(presentation));
+            layout.Add(presentation.CreateMinimalSpacer());
 
-            var foundations = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
+            var foundations = presentation.CreateRowLayout(HorizontalAlignment.Right);
 
             // One visual per pile named "foundation.*", in the order PilesNamed returns them.
             foreach (var foundationName in PilesNamed("foundation.*").Select(pile => pile.Name))
@@ -54,10 +54,10 @@ namespace CardPlay.DemoPack.Games.FortyThievesVariants
             }
 
             layout.Add(foundations);
-            layout.Add(presentation.CreatePileVisual("waste", PresentationExtensions.StyleForWaste(presentation)));
-            layout.Add(PresentationExtensions.CreateMinimalSpacer(presentation));
+            layout.Add(presentation.CreatePileVisual("waste", presentation.StyleForWaste()));
+            layout.Add(presentation.CreateMinimalSpacer());
 
-            var tableaus = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
+            var tableaus = presentation.CreateRowLayout(HorizontalAlignment.Right);
 
             foreach (var tableau in PilesNamed("tableau.*"))
             {

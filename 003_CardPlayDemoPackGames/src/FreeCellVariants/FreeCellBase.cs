@@ -55,7 +55,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
       // Free cells can be used for specific kinds of moves
       playingRules.At("reserve.*")
         .ConditionallyPermit<RemovePileAction>(Action.IsActingOnFaceUpTopCard)
-        .ConditionallyPermit<MovePileAction>(action => Action.IsMovingSingleCard(action) && action.TargetPile.IsEmpty);
+        .ConditionallyPermit<MovePileAction>(action => action.IsMovingSingleCard() && action.TargetPile.IsEmpty);
     }
 
     /// <summary>
@@ -66,8 +66,8 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
       // A single face-up top card may always be lifted; a longer run must be in build sequence and
       // also fit the free-cell limit.
       return
-        Action.IsActingOnFaceUpTopCard(action)
-        || (Action.IsActingOnFaceUpTopPileInSequence(action, TableauBuildSequence) && IsTableauMovePossible(action));
+        action.IsActingOnFaceUpTopCard()
+        || (action.IsActingOnFaceUpTopPileInSequence(TableauBuildSequence) && IsTableauMovePossible(action));
     }
 
     /// <summary>

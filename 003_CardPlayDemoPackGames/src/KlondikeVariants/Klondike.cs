@@ -120,7 +120,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
     protected override bool AllowedToPickupAtTableau(RemovePileAction action)
     {
       // In this game it is possible to move tops of piles as well
-      return Action.IsActingOnFaceUpTopPileInSequence(action, TableauBuildSequence);
+      return action.IsActingOnFaceUpTopPileInSequence(TableauBuildSequence);
     }
 
     /// <summary>

@@ -30,9 +30,9 @@ namespace CardPlay.DemoPack.Games.PairingVariants
         //  Create a visual object to present to the user.;
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var layout = PresentationExtensions.CreateRowLayout(presentation, HorizontalAlignment.Right);
+            var layout = presentation.CreateRowLayout(HorizontalAlignment.Right);
 
-            PresentationExtensions.AddPiles(presentation, layout, NamesOfTableaus,
+            presentation.AddPiles(layout, NamesOfTableaus,
                 new VisualTraits
                     {
                         Arrangement = CardArrangement.StackSquare,

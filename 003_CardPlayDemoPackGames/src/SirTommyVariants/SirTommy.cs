@@ -44,7 +44,7 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
 
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)
         {
-            return Action.IsActingOnFaceUpTopCard(action);
+            return action.IsActingOnFaceUpTopCard();
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
         /// </summary>
         protected override bool AllowedToPickupAtNonTableau(RemovePileAction action)
         {
-            return action.Location.Matches("stock") && Action.IsActingOnFaceUpTopCard(action);
+            return action.Location.Matches("stock") && action.IsActingOnFaceUpTopCard();
         }
 
         protected override bool AllowedToBuildEmptyTableau(MovePileAction action)

@@ -82,7 +82,7 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
 
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
-            return CardPlay.Model.GameModel.Actions.Action.IsBuildingTwoDeckFoundation(action, true);
+            return action.IsBuildingTwoDeckFoundation(true);
         }
 
         protected abstract void PrepareStockPresentation(IPresentationContext presentation, SideBySideLayout stockWasteColumn);

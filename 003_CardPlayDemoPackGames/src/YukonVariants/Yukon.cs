@@ -4,7 +4,6 @@ using CardPlay.Model.GameModel.Presentation;
 using CardPlay.Model.GameModel.Actions;
 using CardPlay.Model.CardModel;
 using CardPlay.Model.Layout;
-using Rules = CardPlay.Model.GameModel.Actions.Action;
 
 namespace CardPlay.DemoPack.Games.YukonVariants
 {
@@ -40,7 +39,7 @@ namespace CardPlay.DemoPack.Games.YukonVariants
     /// </summary>
     protected override bool AllowedToPickupAtTableau(RemovePileAction action)
     {
-      return Rules.IsActingOnFaceUpTopPile(action);
+      return action.IsActingOnFaceUpTopPile();
     }
   }
 }
