@@ -24,9 +24,9 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
 
       // The first row holds seven tableaus and the second holds the rest; with 13 tableaus that is
       // seven above six.
-      var range = new IEnumerable<string>[] { NamesOfTableaus.Take(7), NamesOfTableaus.Skip(7) };
+      var tableauRows = new IEnumerable<string>[] { NamesOfTableaus.Take(7), NamesOfTableaus.Skip(7) };
 
-      foreach (var set in range)
+      foreach (var set in tableauRows)
       {
         var area = presentation.CreateRowLayout();
         tableauSpread.Add(area);
@@ -39,8 +39,8 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
 
       // One column of foundations per deck, so two decks give two columns of SuitsPerDeck piles
       // each.
-      var foundationCount = TotalFoundations / Model.CardModel.CardFace.SuitsPerDeck;
-      for (var n = 0; n < foundationCount; n++)
+      var foundationColumns = TotalFoundations / Model.CardModel.CardFace.SuitsPerDeck;
+      for (var n = 0; n < foundationColumns; n++)
       {
         mainSpread.Add(presentation.CreateMinimalSpacer());
         var area = presentation.CreateColumnLayout();

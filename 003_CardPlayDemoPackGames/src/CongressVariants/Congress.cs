@@ -73,14 +73,14 @@ namespace CardPlay.DemoPack.Games.CongressVariants
             script.DealRemainingFaceDownTo("stock");
         }
 
-        protected virtual bool IsTableauPickupIsAllowed(RemovePileAction action)
+        protected virtual bool IsTableauPickupAllowed(RemovePileAction action)
         {
             return action.IsActingOnFaceUpTopCard();
         }
 
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)
         {
-            return IsTableauPickupIsAllowed(action);
+            return IsTableauPickupAllowed(action);
         }
 
         protected override bool AllowedToBuildFoundation(MovePileAction action)

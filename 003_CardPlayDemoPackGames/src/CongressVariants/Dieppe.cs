@@ -62,7 +62,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
       return action;
     }
 
-    protected override bool IsTableauPickupIsAllowed(RemovePileAction action)
+    protected override bool IsTableauPickupAllowed(RemovePileAction action)
     {
       // In the first phase only the top face-up card may be lifted from a tableau; after that a
       // single card or a descending run of any suits may be moved.

@@ -16,7 +16,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         /// Determines whether or not a given pick-up is legal for the tableau. This is true for the top pile in the
         /// tableau only.
         /// </summary>
-        protected override bool IsTableauPickupIsAllowed (RemovePileAction action)
+        protected override bool IsTableauPickupAllowed (RemovePileAction action)
             {
             // Only the top card of a tableau can be picked up, and only from tableau piles.
             return action.Location.Matches ("tableau.*") && action.IsActingOnFaceUpTopPile();

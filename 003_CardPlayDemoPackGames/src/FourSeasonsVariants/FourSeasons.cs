@@ -38,21 +38,21 @@ namespace CardPlay.DemoPack.Games.FourSeasonsVariants
 
       // Every grid cell is at least one card plus twice the minimum spacing on each axis, so the
       // nine cells stay the same size whatever their content.
-      var extra = presentation.Metrics.CardSize + new Size(presentation.Metrics.MinSpacingAcross * 2, presentation.Metrics.MinSpacingAcross * 2);
+      var cellSize = presentation.Metrics.CardSize + new Size(presentation.Metrics.MinSpacingAcross * 2, presentation.Metrics.MinSpacingAcross * 2);
 
       // The 3 by 3 grid is filled row by row: foundations in the corners and tableaus in the
       // middle row and column, each aligned toward the center cell.
-      grid.Add(presentation.CreatePileVisual("foundation.1", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Bottom, extra)));
-      grid.Add(presentation.CreatePileVisual("tableau.1", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Top, extra, false)));
-      grid.Add(presentation.CreatePileVisual("foundation.2", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Bottom, extra)));
+      grid.Add(presentation.CreatePileVisual("foundation.1", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Bottom, cellSize)));
+      grid.Add(presentation.CreatePileVisual("tableau.1", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Top, cellSize, false)));
+      grid.Add(presentation.CreatePileVisual("foundation.2", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Bottom, cellSize)));
 
-      grid.Add(presentation.CreatePileVisual("tableau.2", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Center, extra, false)));
-      grid.Add(presentation.CreatePileVisual("tableau.3", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Center, extra, false)));
-      grid.Add(presentation.CreatePileVisual("tableau.4", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Center, extra, false)));
+      grid.Add(presentation.CreatePileVisual("tableau.2", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Center, cellSize, false)));
+      grid.Add(presentation.CreatePileVisual("tableau.3", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Center, cellSize, false)));
+      grid.Add(presentation.CreatePileVisual("tableau.4", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Center, cellSize, false)));
 
-      grid.Add(presentation.CreatePileVisual("foundation.3", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Top, extra)));
-      grid.Add(presentation.CreatePileVisual("tableau.5", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Bottom, extra, false)));
-      grid.Add(presentation.CreatePileVisual("foundation.4", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Top, extra)));
+      grid.Add(presentation.CreatePileVisual("foundation.3", AugmentStyle(presentation, HorizontalAlignment.Right, VerticalAlignment.Top, cellSize)));
+      grid.Add(presentation.CreatePileVisual("tableau.5", AugmentStyle(presentation, HorizontalAlignment.Center, VerticalAlignment.Bottom, cellSize, false)));
+      grid.Add(presentation.CreatePileVisual("foundation.4", AugmentStyle(presentation, HorizontalAlignment.Left, VerticalAlignment.Top, cellSize)));
 
       return rootLayout;
     }

@@ -32,7 +32,7 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             // The top row holds the reserves on the left and the foundations on the right.
             var row1 = presentation.CreateRowLayout(HorizontalAlignment.Center);
 
-            var row2 = presentation.CreateRowLayout(HorizontalAlignment.Center);
+            var reserveRow = presentation.CreateRowLayout(HorizontalAlignment.Center);
             {
                 var reserveStyle = new VisualTraits() {
                     EmptyCue = () => EmptyPileCue.None,
@@ -40,9 +40,9 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
                     ContentFit = ContentFit.Ignore,
                 };
                 foreach (CardPile reservePile in PilesNamed(@"reserve.*")) {
-                    row2.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
+                    reserveRow.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
                 }
-                row1.Add(row2);
+                row1.Add(reserveRow);
 
                 SideBySideLayout right = presentation.CreateRowLayout(HorizontalAlignment.Center);
                 // Foundations build from ace, and each shows its starting rank when empty.

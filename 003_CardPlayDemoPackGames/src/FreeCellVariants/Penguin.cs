@@ -48,9 +48,9 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
             SideBySideLayout reserve = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
             
 			var reserveStyle = new VisualTraits { EmptyCue = () => EmptyPileCue.None, Arrangement = CardArrangement.StackSquare, ContentFit = ContentFit.Ignore };
-			foreach (var foundation in PilesNamed("reserve.*"))
+			foreach (var reservePile in PilesNamed("reserve.*"))
 			{
-				reserve.Add(presentation.CreatePileVisual(foundation.Name, reserveStyle));
+				reserve.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
 			}
 			reserves.Add(reserve);
             {
@@ -80,23 +80,22 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 		/// <summary>
 		/// Left empty because CreateDealScript builds the whole deal itself.
 		/// </summary>
-		protected override void PrepareDealScript(Model.CardModel.DealScript script)
+		protected override void PrepareDealScript(DealScript script)
 		{
 		}
 
 		protected override IDealAction CreateDealScript()
 		{
-			// Matches cards of the foundation base rank; the local name hides the base property,
-			// hence the explicit base access.
-			Predicate<CardFace> FoundationBaseRank = face => face.Rank == base.FoundationBaseRank;
+			// Matches cards of the foundation base rank.
+			Predicate<CardFace> hasFoundationBaseRank = face => face.Rank == FoundationBaseRank;
 
 			DealSequence sequence = new DealSequence();
 			// foundation.1 takes the first card unfiltered; later steps deal only base-rank cards
 			// to the other foundations and tableau.1.
 			sequence.Add(new DealCardAction("foundation.1") { Orientation = CardOrientation.FaceUp });
-			sequence.Add(new DealCardAction("foundation.2", FoundationBaseRank) { Orientation = CardOrientation.FaceUp });
-			sequence.Add(new DealCardAction("foundation.3", FoundationBaseRank) { Orientation = CardOrientation.FaceUp });
-			sequence.Add(new DealCardAction("tableau.1", FoundationBaseRank) { Orientation = CardOrientation.FaceUp });
+			sequence.Add(new DealCardAction("foundation.2", hasFoundationBaseRank) { Orientation = CardOrientation.FaceUp });
+			sequence.Add(new DealCardAction("foundation.3", hasFoundationBaseRank) { Orientation = CardOrientation.FaceUp });
+			sequence.Add(new DealCardAction("tableau.1", hasFoundationBaseRank) { Orientation = CardOrientation.FaceUp });
 
 			DealScript dealTableau = new DealScript();
 			// tableau.1 gets six more cards on top of the base-rank card it was already dealt, so

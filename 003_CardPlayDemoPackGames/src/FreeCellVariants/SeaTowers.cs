@@ -24,7 +24,6 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
             // Minimum and maximum spacing are equal, so the gap between the two rows stays fixed.
             var root = new SideBySideLayout() {
                 HorizontalContentAlignment = HorizontalAlignment.Center,
-                VerticalContentAlignment = default(VerticalAlignment),
                 Direction = SpreadDirection.Vertical,
                 MinimumSpacing = metrics.MinSpacingDown,
                 MaximumSpacing = metrics.MinSpacingDown,
@@ -32,15 +31,14 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
 
             // The top row shows foundations 1-2, the reserves, then foundations 3-4, with a
             // card-sized gap either side of the reserves.
-            var row1 = presentation.CreateRowLayout(HorizontalAlignment.Center);
+            var topRow = presentation.CreateRowLayout(HorizontalAlignment.Center);
 
-            SideBySideLayout topFoundations = row1;
             // Overrides the centring set when the row was created, so this row is left-aligned.
-            topFoundations.HorizontalContentAlignment = HorizontalAlignment.Left;
+            topRow.HorizontalContentAlignment = HorizontalAlignment.Left;
             foreach (string foundationName in PilesNamed(@"foundation.[1-2]").Select(pile => pile.Name)) {
-                topFoundations.Add(presentation.CreatePileVisual(foundationName, StandardStyles.Foundation));
+                topRow.Add(presentation.CreatePileVisual(foundationName, StandardStyles.Foundation));
             }
-            topFoundations.Add(presentation.CreateCardSpacer());
+            topRow.Add(presentation.CreateCardSpacer());
             {
                 // Reserves are shown squared up with no empty-pile marker.
                 var reserveStyle = new VisualTraits() {
@@ -49,13 +47,13 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants {
                     ContentFit = ContentFit.Ignore,
                 };
                 foreach (CardPile reservePile in PilesNamed(@"reserve.*")) {
-                    topFoundations.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
+                    topRow.Add(presentation.CreatePileVisual(reservePile.Name, reserveStyle));
                 }
-                topFoundations.Add(presentation.CreateCardSpacer());
+                topRow.Add(presentation.CreateCardSpacer());
                 foreach (string foundationName in PilesNamed(@"foundation.[3-4]").Select(pile => pile.Name)) {
-                    topFoundations.Add(presentation.CreatePileVisual(foundationName, StandardStyles.Foundation));
+                    topRow.Add(presentation.CreatePileVisual(foundationName, StandardStyles.Foundation));
                 }
-                root.Add(topFoundations);
+                root.Add(topRow);
 
                 SideBySideLayout tableaus = presentation.CreateRowLayout(HorizontalAlignment.Center);
                 foreach (CardPile tableauPile in PilesNamed(@"tableau.*")) {

@@ -45,13 +45,13 @@ namespace CardPlay.DemoPack.Games.FreeCellVariants
 
     protected override bool AllowedToBuildFoundation(MovePileAction action)
     {
-      var removed = action.TargetPile;
+      var targetPile = action.TargetPile;
       // A foundation that already holds a full suit's worth of cards takes nothing more, since no
       // step could extend it.
-      if (removed.Count == CardFace.RanksPerSuit)
+      if (targetPile.Count == CardFace.RanksPerSuit)
         return false;
 
-      int builtWith = RankSequence.AscendingDifference(removed.TopCard.Rank, action.PileBeingMoved.BottomCard.Rank);
+      int builtWith = RankSequence.AscendingDifference(targetPile.TopCard.Rank, action.PileBeingMoved.BottomCard.Rank);
       // Only a foundation grown past its base card fixes the step; while every foundation holds
       // just its base card, either step of one or two ranks is allowed.
       var foundation = PilesNamed("foundation.*").FirstOrDefault(pile => pile.Count > 1);

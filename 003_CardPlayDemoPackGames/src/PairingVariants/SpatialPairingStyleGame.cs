@@ -39,12 +39,12 @@ namespace CardPlay.DemoPack.Games.PairingVariants {
             var root = presentation.CreateRowLayout(HorizontalAlignment.Center);
             root.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
             root.Add(presentation.CreateMinimalSpacer());
-            var tabl = new UniformGridLayout() {
+            var tableauGrid = new UniformGridLayout() {
                 Columns = TableauColumns,
                 Rows = TableauRows
             };
-            root.Add(tabl);
-            presentation.AddPiles(tabl, NamesOfTableaus, tableauStyle);
+            root.Add(tableauGrid);
+            presentation.AddPiles(tableauGrid, NamesOfTableaus, tableauStyle);
 
             return root;
         }

@@ -71,12 +71,12 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
             ArrangePyramid(Layout["reserve"], presentation.Metrics);
 
             SideBySideLayout topRow = presentation.CreateRowLayout(HorizontalAlignment.Center);
-            SideBySideLayout wastePile = presentation.CreateStockWasteLayout(this, SpreadDirection.Horizontal);
-            topRow.Add(wastePile);
+            SideBySideLayout stockWasteLayout = presentation.CreateStockWasteLayout(this, SpreadDirection.Horizontal);
+            topRow.Add(stockWasteLayout);
             // Set after adding to the row, so the stock/waste layout ends up spread downwards.
-            wastePile.Direction = SpreadDirection.Vertical;
+            stockWasteLayout.Direction = SpreadDirection.Vertical;
 
-            VisualTraits prepPyramidStacks = new VisualTraits() {
+            VisualTraits pyramidStyle = new VisualTraits() {
                 Arrangement = StackPyramid,
                 MinimumSize = new Size(PyramidDepth * (presentation.Metrics.CardSize.Width + presentation.Metrics.MinSpacingAcross),
                                        PyramidDepth * (presentation.Metrics.CardSize.Height/2)),
@@ -84,7 +84,7 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
                 HorizontalAlignment = HorizontalAlignment.Left
             };
             topRow.Add(presentation.CreateMinimalSpacer());
-            topRow.Add(presentation.CreatePileVisual("reserve", prepPyramidStacks));
+            topRow.Add(presentation.CreatePileVisual("reserve", pyramidStyle));
 
             return topRow;
         }

@@ -12,8 +12,8 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
                 // Progress and winning here count only the pyramid; stock and waste cards may
                 // remain.
                 int initial = Layout["reserve"].Count;
-                int total = this["reserve"].Count;
-                return 100 - (100 * total) / initial;
+                int remaining = this["reserve"].Count;
+                return 100 - (100 * remaining) / initial;
             }
         }
 

@@ -20,7 +20,7 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
         public TriangularArray(int height)
         {
             // A height of zero or less throws ArgumentOutOfRangeException.
-            Against<System.ArgumentOutOfRangeException>(height <= 0, "depth");
+            Against<System.ArgumentOutOfRangeException>(height <= 0, "height");
             Height = height;
         }
 

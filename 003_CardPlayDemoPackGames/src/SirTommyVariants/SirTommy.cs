@@ -28,18 +28,18 @@ namespace CardPlay.DemoPack.Games.SirTommyVariants
 
         public override ILayoutSite CreatePresentation(IPresentationContext presentation)
         {
-            var maynard = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
-            maynard.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
-            var eliot = presentation.CreateColumnLayout(VerticalAlignment.Stretch);
-            maynard.Add(eliot);
-            var pound = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
-            eliot.Add(pound);
-            pound.HorizontalContentAlignment = HorizontalAlignment.Center;
-            presentation.AddFoundationPiles(this, pound, FoundationBaseRank);
-            var joyce = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
-            eliot.Add(joyce);
-            presentation.AddTableauPiles(this, joyce);
-            return maynard;
+            var board = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
+            board.Add(presentation.CreatePileVisual("stock", presentation.StyleForStock(this)));
+            var pileColumn = presentation.CreateColumnLayout(VerticalAlignment.Stretch);
+            board.Add(pileColumn);
+            var foundationRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
+            pileColumn.Add(foundationRow);
+            foundationRow.HorizontalContentAlignment = HorizontalAlignment.Center;
+            presentation.AddFoundationPiles(this, foundationRow, FoundationBaseRank);
+            var tableauRow = presentation.CreateRowLayout(HorizontalAlignment.Stretch);
+            pileColumn.Add(tableauRow);
+            presentation.AddTableauPiles(this, tableauRow);
+            return board;
         }
 
         protected override bool AllowedToPickupAtTableau(RemovePileAction action)

@@ -91,10 +91,10 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
             if (IsTableauDirty)
                 return action;
 
-            var m = action as MovePileAction;
-            if (m == null) return action;
+            var movePileAction = action as MovePileAction;
+            if (movePileAction == null) return action;
 
-            if (!m.TargetPile.Location.Matches("tableau.*"))
+            if (!movePileAction.TargetPile.Location.Matches("tableau.*"))
                 return action;
 
             var complexAction = new ComplexAction();
