@@ -67,7 +67,7 @@ namespace CardPlay.DemoPack.Games
                 { Orientation = CardOrientation.FaceUp });
             }
 
-            script.Add(new DealSequence("stock", DealExpression.ForRemainingCards(CardOrientation.FaceDown, 20)));
+            script.Add(new DealSequence("stock", DealExpression.ForRemainingCards(CardOrientation.FaceDown)));
 
             return script;
         }

@@ -39,14 +39,14 @@ namespace CardPlay.DemoPack.Games.BakersDozenVariants
 
       // One column of foundations per deck, so two decks give two columns of SuitsPerDeck piles
       // each.
-      var foundationColumns = TotalFoundations / Model.CardModel.CardFace.SuitsPerDeck;
+      var foundationColumns = TotalFoundations / CardFace.SuitsPerDeck;
       for (var n = 0; n < foundationColumns; n++)
       {
         mainSpread.Add(presentation.CreateMinimalSpacer());
         var area = presentation.CreateColumnLayout();
         mainSpread.Add(area);
         presentation.AddPiles(area,
-            NamesOfFoundations.Skip(n * Model.CardModel.CardFace.SuitsPerDeck).Take(Model.CardModel.CardFace.SuitsPerDeck),
+            NamesOfFoundations.Skip(n * CardFace.SuitsPerDeck).Take(CardFace.SuitsPerDeck),
             presentation.StyleForRepeatedRankFoundation(this, FoundationBaseRank, TotalDecks));
       }
       return mainSpread;

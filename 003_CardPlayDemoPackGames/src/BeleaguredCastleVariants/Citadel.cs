@@ -17,12 +17,9 @@ namespace CardPlay.DemoPack.Games.BeleaguredCastleVariants
             sequence.Add(script.Compile());
             foreach (var target in PilesNamed(NamesOfTableaus))
             {
-                // Copy of the loop variable so each lambda captures its own pile rather than a
-                // shared one.
-                var targetPile = target;
                 // Each tableau card goes to the first foundation whose top card it can build on,
                 // and only falls back to this tableau when none accepts it.
-                sequence.Add(new DealTableauAction(card => PilesNamed(NamesOfFoundations).Where(foundation => FoundationBuildSequence.IsSatisfiedBy(foundation.TopCard, card)).Select(foundation => foundation.Name).Concat(new[]{targetPile.Name}).First()));                
+                sequence.Add(new DealTableauAction(card => PilesNamed(NamesOfFoundations).Where(foundation => FoundationBuildSequence.IsSatisfiedBy(foundation.TopCard, card)).Select(foundation => foundation.Name).Concat(new[]{target.Name}).First()));                
             }
             return sequence;
         }

@@ -35,7 +35,7 @@ namespace CardPlay.DemoPack.Games.CanfieldVariants
     /// Called to create a data structure that describe how the state's pile presentation views should be laid out.
     /// </summary>
     /// <param name="presentation">The presentation context object that facillitates the task.</param>
-    public override CardPlay.Model.Layout.ILayoutSite CreatePresentation(IPresentationContext presentation)
+    public override ILayoutSite CreatePresentation(IPresentationContext presentation)
     {
       var spread = SpreadDirection.Horizontal;
 

@@ -101,7 +101,7 @@ namespace CardPlay.DemoPack.Games.CongressVariants
         /// <inheritdoc />
         override protected bool AllowedToBuildFoundation(MovePileAction action)
         {
-            return action.IsBuildingTwoDeckFoundation(true);
+            return action.IsBuildingTwoDeckFoundation();
         }
 
         /// <inheritdoc />

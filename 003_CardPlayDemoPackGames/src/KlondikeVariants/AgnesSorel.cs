@@ -58,11 +58,10 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
         return base.QueryActionAt(location);
 
       // A new action is available to deal out until stock is out
-      var action = new DealOutTableauAction(this, location)
+      return new DealOutTableauAction(this, location)
                       {
                         TargetPattern = DealOutPattern
                       };
-      return action;
     }
 
     /// <summary>

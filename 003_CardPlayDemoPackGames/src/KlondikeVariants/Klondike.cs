@@ -86,8 +86,7 @@ namespace CardPlay.DemoPack.Games.KlondikeVariants
     {
       var tableauPanel = presentation.CreateRowLayout();
       tableauPanel.HorizontalContentAlignment = HorizontalAlignment.Right;
-      var view = presentation.AddTableauPiles(this, tableauPanel);
-      return view;
+      return presentation.AddTableauPiles(this, tableauPanel);
     }
 
     /// <summary>

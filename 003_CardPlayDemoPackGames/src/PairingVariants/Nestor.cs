@@ -60,7 +60,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
                 });
 
             // Each reserve gets one face-up card after the tableaux are dealt.
-            foreach (var dealAction in NamesOfReserves.Select(name => new DealCardAction(name, null) { Orientation = CardOrientation.FaceUp }))
+            foreach (var dealAction in NamesOfReserves.Select(name => new DealCardAction(name) { Orientation = CardOrientation.FaceUp }))
                 script.Add(dealAction);
 
             return script;

@@ -103,10 +103,9 @@ namespace CardPlay.DemoPack.Games.PairingVariants {
         /// </summary>
         protected override IEnumerable<PartLocation[]> DiscardablePairs {
             get {
-                int tableauColumns = TableauColumns;
                 for (int y = 0; y < TableauRows; ++y) {
                     CardPile leftPile = PileAt(new PartLocation(TableauNameAt(0, y)));
-                    for (int x = 2; x < tableauColumns; x += 2) {
+                    for (int x = 2; x < TableauColumns; x += 2) {
                         CardPile rightPile = PileAt(new PartLocation(TableauNameAt(x, y)));
                         if (!leftPile.IsEmpty && !rightPile.IsEmpty && leftPile.TopCard.Rank == rightPile.TopCard.Rank)
                             yield return new[] { leftPile.Top, rightPile.Top };

@@ -53,7 +53,7 @@ namespace CardPlay.DemoPack.Games.PairingVariants
             {
                 // Deals one deck with only aces and the sevens through kings kept. The >= test
                 // depends on the order of the Rank values.
-                return DeckFactory.CreateStrippedDeck(face => face.Rank == Rank.Ace || face.Rank >= Rank.Seven, 1);
+                return DeckFactory.CreateStrippedDeck(face => face.Rank == Rank.Ace || face.Rank >= Rank.Seven);
             }
         }
 

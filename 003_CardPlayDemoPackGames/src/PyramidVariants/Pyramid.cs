@@ -254,9 +254,8 @@ namespace CardPlay.DemoPack.Games.PyramidVariants
             // Unnamed piles get all-zero offsets.
             if (String.IsNullOrEmpty(pile.Name))
                 return new Size[pile.Count];
-            Size[] result = Layout[pile.Name]
+            return Layout[pile.Name]
                 .Join(pile, layout => layout.Card, card => card, (layout, card) => layout.Offset).ToArray();
-            return result;
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
             playingRules.At("tableau.*").ConditionallyPermit<MovePileAction>(action => action.SourcePile.Location.Matches(NameOfDealTarget));
         }
 
-        protected override bool AllowedToBuildFoundation(CardPlay.Model.GameModel.Actions.MovePileAction action)
+        protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
             return (!IsTableauDirty || this[NameOfDealTarget].IsEmpty) && base.AllowedToBuildFoundation(action);
         }

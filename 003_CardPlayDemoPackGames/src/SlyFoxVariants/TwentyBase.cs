@@ -82,7 +82,7 @@ namespace CardPlay.DemoPack.Games.SlyFoxVariants
 
         protected override bool AllowedToBuildFoundation(MovePileAction action)
         {
-            return action.IsBuildingTwoDeckFoundation(true);
+            return action.IsBuildingTwoDeckFoundation();
         }
 
         protected abstract void PrepareStockPresentation(IPresentationContext presentation, SideBySideLayout stockWasteColumn);
