@@ -1,6 +1,5 @@
 namespace CardPlay.Client.Tools
 {
-    using System.Windows;
     using System.Windows.Input;
     using CardPlay.Client.ViewModels;
 
@@ -33,11 +32,11 @@ namespace CardPlay.Client.Tools
         {
             // While inactive, only left-button presses are handled, and a press that misses every
             // card or pile is ignored.
-            if (inputEvent.Name != "MouseLeftButtonDown")
+            if (inputEvent.Name != InputEvent.MouseLeftButtonDown)
                 return;
 
             var eventArgs = (MouseButtonEventArgs)inputEvent.Args;
-            var inputPoint = eventArgs.GetPosition((IInputElement)inputEvent.InputElement);
+            var inputPoint = eventArgs.GetPosition(inputEvent.InputElement);
             var location = PlayingContext.Canvas.HitTest((int) inputPoint.X, (int) inputPoint.Y);
 
             if (location.IsUndefined)
@@ -65,7 +64,7 @@ namespace CardPlay.Client.Tools
 
         private void Tracking(InputEvent inputEvent)
         {
-            if (inputEvent.Name != "MouseLeftButtonUp")
+            if (inputEvent.Name != InputEvent.MouseLeftButtonUp)
                 return;
 
             // Releasing the button clears the activated flag, but State stays Tracking until

@@ -156,7 +156,7 @@ namespace CardPlay.Client.ViewModels
         {
             // Resolved through the tree on every access rather than cached, so it follows the card
             // if it is moved under another parent.
-            get { return ((ITreeNode) this).GetService<IPlayingContext>(); }
+            get { return this.GetService<IPlayingContext>(); }
         }
 
         /// <summary>

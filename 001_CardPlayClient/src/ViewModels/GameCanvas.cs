@@ -144,7 +144,7 @@ namespace CardPlay.Client.ViewModels
         }
 
         /// <summary>Shows the peeked card on top of the cards that cover it until disposed.</summary>
-        public IDisposable CreatePeekCard(IPlayingContext context, PeekCardAction peekAction)
+        public IDisposable CreatePeekCard(PeekCardAction peekAction)
         {
             return new LiftedCards(this, new RemovePileAction(peekAction.CardGame, peekAction.Location, 1), null);
         }

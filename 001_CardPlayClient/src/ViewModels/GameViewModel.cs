@@ -63,7 +63,7 @@ namespace CardPlay.Client.ViewModels
             Game.StateOfPlayChanged += (sender, args) =>
                                        Stopwatch.IsRunning = args.NewState == StateOfPlay.InProgress;
             // After every executed action, cues are refreshed before the layout is updated.
-            Game.ActionExecuted += (param0, param1) =>
+            Game.ActionExecuted += (sender, args) =>
                                    {
                                        _canvas.UpdateCues();
                                        _canvas.UpdateLayout();
@@ -204,7 +204,7 @@ namespace CardPlay.Client.ViewModels
             if (peekAction == null || !Game.Regulations.Permit(peekAction))
                 return null;
 
-            return _canvas.CreatePeekCard(this, peekAction);
+            return _canvas.CreatePeekCard(peekAction);
         }
 
         LayoutMetrics IPresentationContext.Metrics
@@ -259,9 +259,9 @@ namespace CardPlay.Client.ViewModels
                              join card in _canvas.Cards on location equals card.PartLocation
                              select card;
 
-        foreach (var card in setOfPairs)
-            card.IsSelected = select;
-    }
+            foreach (var card in setOfPairs)
+                card.IsSelected = select;
+        }
 
         // *****       Visual Structure        *****
 

@@ -59,8 +59,8 @@ namespace CardPlay.Client.Model
          // Stops at the root; a cycle in ParentNode links would loop forever.
          while ( node.ParentNode != null )
          {
-            var result = node = node.ParentNode;
-            yield return result;
+            node = node.ParentNode;
+            yield return node;
          }
       }
 
@@ -68,14 +68,10 @@ namespace CardPlay.Client.Model
       {
          foreach ( var node in root.ChildNodes )
          {
-            // Reassigning root only changes the local variable; the outer foreach keeps iterating
-            // the original children.
-            var result = root = node;
-            yield return result;
-            foreach ( var descendant in root.Descendants() )
+            yield return node;
+            foreach ( var descendant in node.Descendants() )
             {
-               result = descendant;
-               yield return result;
+               yield return descendant;
             }
          }
       }

@@ -41,7 +41,7 @@ namespace CardPlay.Client.Model.Persistence
         {
             using var ctx  = new DataContext();
 
-            GamePlay  play = (GamePlay) record;
+            GamePlay  play = record;
 
             // The player is loaded through this same context so the new play is linked to an
             // existing player row instead of adding a new one.
