@@ -39,31 +39,31 @@ namespace CardPlay.Client.Controls {
 
 		protected override void OnRender(DrawingContext drawingContext) {
 			base.OnRender(drawingContext);
-			int spectrum = Maximum - Minimum;
+			int range = Maximum - Minimum;
 			// Nothing is drawn for an empty or inverted range or for Value at or below Minimum, so
 			// the default Value of -1 shows an empty gauge.
-			if (spectrum <= 0 || Value <= Minimum) return;
+			if (range <= 0 || Value <= Minimum) return;
 			// Slot width leaves room for the gaps between slots: width 100, range 10 and gap 2
 			// give (100 - 18) / 10 = 8.2.
-			double width = (ActualWidth - (spectrum - 1) * GapWidth) / spectrum;
+			double width = (ActualWidth - (range - 1) * GapWidth) / range;
 			Color start = StartColor, end = EndColor;
 			// The per-block step is truncated by integer division. A negative step wraps into a
 			// byte, and the unchecked sum below wraps back, so colours can fall as well as rise.
 			// With start 200, end 150 and range 10, the step is stored as 251, and block 3 gets
 			// (200 + 753) mod 256 = 185.
-			Color gap = Color.FromArgb(
-				unchecked((byte) ((end.A - start.A) / spectrum)),
-				unchecked((byte) ((end.R - start.R) / spectrum)),
-				unchecked((byte) ((end.G - start.G) / spectrum)),
-				unchecked((byte) ((end.B - start.B) / spectrum)));
+			Color step = Color.FromArgb(
+				unchecked((byte) ((end.A - start.A) / range)),
+				unchecked((byte) ((end.R - start.R) / range)),
+				unchecked((byte) ((end.G - start.G) / range)),
+				unchecked((byte) ((end.B - start.B) / range)));
 			var rectangle = new Rect(0, 0, width, ActualHeight);
 			// The last slot gets start plus step times (range - 1), so it stops short of EndColor.
 			for(int i = 0; i < Value - Minimum; i++) {
 				Color color = Color.FromArgb(
-					unchecked((byte) (start.A + gap.A * i)),
-					unchecked((byte) (start.R + gap.R * i)),
-					unchecked((byte) (start.G + gap.G * i)),
-					unchecked((byte) (start.B + gap.B * i)));
+					unchecked((byte) (start.A + step.A * i)),
+					unchecked((byte) (start.R + step.R * i)),
+					unchecked((byte) (start.G + step.G * i)),
+					unchecked((byte) (start.B + step.B * i)));
 				// Stroke defaults to null, which draws blocks without an outline.
 				drawingContext.DrawRectangle(new SolidColorBrush(color), Stroke, rectangle);
 				rectangle.Offset(width + GapWidth, 0);

@@ -48,9 +48,9 @@ namespace CardPlay.Client.Controls
     {
       IInputElement elem = GetFirstFocusableChild(firstElement);
 
-      for (IInputElement elemMulled = elem; elemMulled != null; elemMulled = GetFirstFocusableChild(elemMulled))
+      for (IInputElement child = elem; child != null; child = GetFirstFocusableChild(child))
       {
-        elem = elemMulled;
+        elem = child;
       }
 
       return elem;

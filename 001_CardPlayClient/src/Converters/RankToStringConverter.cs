@@ -19,7 +19,7 @@ namespace CardPlay.Client.Converters
 
             // Ace and ranks above 10 show the first letter of their enum name, and ranks 2 to 10
             // show their number, e.g. 7 gives "7".
-            return rank == Rank.Ace || (int) rank > 10
+            return rank == Rank.Ace || rank > Rank.Ten
                      ? rank.ToString().Substring(0, 1)
                      : ((int) rank).ToString(CultureInfo.InvariantCulture);
         }

@@ -26,18 +26,18 @@ namespace CardPlay.Client.Tasks
 
     public void Execute(CoroutineExecutionContext context)
     {
-      OpenFileDialog dlgSaveAs = new OpenFileDialog();
+      OpenFileDialog openFileDialog = new OpenFileDialog();
       // ShowDialog returns null, true or false.
-      bool? bResult = dlgSaveAs.ShowDialog();
+      bool? result = openFileDialog.ShowDialog();
 
-      if (bResult ?? false)
+      if (result ?? false)
       {
-        this.FileName = dlgSaveAs.FileName;
+        this.FileName = openFileDialog.FileName;
       }
 
       // WasCancelled is set only for an explicit false. After a cancel, FileName keeps its
       // previous value.
-      this.Completed(this, new ResultCompletionEventArgs { WasCancelled = bResult == false });
+      this.Completed(this, new ResultCompletionEventArgs { WasCancelled = result == false });
     }
   }
 }

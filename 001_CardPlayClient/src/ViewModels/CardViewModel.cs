@@ -30,7 +30,7 @@ namespace CardPlay.Client.ViewModels
         /// Raised by the card when it turns over, so both the card binding and its image are
         /// refreshed.
         /// </summary>
-        private void OnCardOnFlipped(object sender, EventArgs e)
+        private void OnCardFlipped(object sender, EventArgs e)
         {
             NotifyOfPropertyChange(() => Card);
             NotifyOfPropertyChange(() => Visual);
@@ -44,12 +44,12 @@ namespace CardPlay.Client.ViewModels
             set
             {
                 if (ParentNode != null)
-                    Card.Flipped -= OnCardOnFlipped;
+                    Card.Flipped -= OnCardFlipped;
 
                 _parentNode = value;
 
                 if (ParentNode != null)
-                    Card.Flipped += OnCardOnFlipped;
+                    Card.Flipped += OnCardFlipped;
             }
         }
 

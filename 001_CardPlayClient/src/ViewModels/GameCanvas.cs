@@ -29,19 +29,19 @@ namespace CardPlay.Client.ViewModels
         public GameCanvas(IGraphics graphics)
         {
             _graphics = graphics;
-            var card = graphics.CardSize;
+            var cardSize = graphics.CardSize;
             Metrics = new LayoutMetrics
             {
-                CardSize = card,
-                StackingOffsetOnFaceUpCard = new Size(card.Width / 4, card.Height / 4),
-                StackingOffsetOnFaceDownCard = new Size(card.Width / 10, card.Height / 10),
-                MaxStackingSize = new Size(card.Width / 4, card.Height / 4),
-                MinSpacingAcross = card.Width / 10,
-                MaxSpacingAcross = card.Width / 2,
-                MinSpacingDown = card.Width / 10,
-                MaxSpacingDown = card.Height / 4
+                CardSize = cardSize,
+                StackingOffsetOnFaceUpCard = new Size(cardSize.Width / 4, cardSize.Height / 4),
+                StackingOffsetOnFaceDownCard = new Size(cardSize.Width / 10, cardSize.Height / 10),
+                MaxStackingSize = new Size(cardSize.Width / 4, cardSize.Height / 4),
+                MinSpacingAcross = cardSize.Width / 10,
+                MaxSpacingAcross = cardSize.Width / 2,
+                MinSpacingDown = cardSize.Width / 10,
+                MaxSpacingDown = cardSize.Height / 4
             };
-            _viewportSize = new Size(card.Width * 12, card.Height * 6);
+            _viewportSize = new Size(cardSize.Width * 12, cardSize.Height * 6);
         }
 
         public LayoutMetrics Metrics { get; private set; }

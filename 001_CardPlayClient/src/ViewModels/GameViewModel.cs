@@ -27,20 +27,20 @@ namespace CardPlay.Client.ViewModels
         /// The game is dealt from the given sequence before the view model is built, and the
         /// sequence's seed is stored as the game number.
         /// </summary>
-        public static GameViewModel Create(IGameDescriptor provider, IRandomNumberSequence series)
+        public static GameViewModel Create(IGameDescriptor descriptor, IRandomNumberSequence series)
         {
-            Guard.Against<ArgumentNullException>(provider == null, "provider");
+            Guard.Against<ArgumentNullException>(descriptor == null, "descriptor");
 
-            var game = provider.CreateInstance();
+            var game = descriptor.CreateInstance();
 
             game.Deal(series);
 
-            return new GameViewModel(game, provider, series.Seed);
+            return new GameViewModel(game, descriptor, series.Seed);
         }
 
         private readonly Stopwatch      _stopwatch = new Stopwatch();
 
-        private GameViewModel(ICardGame game, IGameDescriptor provider, int seed)
+        private GameViewModel(ICardGame game, IGameDescriptor descriptor, int seed)
         {
             _canvas     = new GameCanvas(IoC.Get<IGraphics>());
             // Starts out as Abandoned with the current time, so a record saved before any result
@@ -48,13 +48,13 @@ namespace CardPlay.Client.ViewModels
             _recordOfPlay = new RecordOfPlay
                                 {
                                     Id              = Guid.NewGuid(),
-                                    GameId          = provider.Id,
+                                    GameId          = descriptor.Id,
                                     GameNumber      = seed,                                    
                                     Outcome         = GameOutcome.Abandoned,
                                     TimeStarted     = DateTime.Now
                                 };
 
-            Descriptor  = provider;
+            Descriptor  = descriptor;
             Game        = game;
 
             Game.Selection.CollectionChanged += OnSelectionChanged;
@@ -255,11 +255,11 @@ namespace CardPlay.Client.ViewModels
         {
             // Matches locations to cards by PartLocation equality; locations with no card on the
             // canvas are ignored.
-            var setOfPairs = from location in setOfLocations
-                             join card in _canvas.Cards on location equals card.PartLocation
-                             select card;
+            var cards = from location in setOfLocations
+                        join card in _canvas.Cards on location equals card.PartLocation
+                        select card;
 
-            foreach (var card in setOfPairs)
+            foreach (var card in cards)
                 card.IsSelected = select;
         }
 

@@ -19,21 +19,21 @@ namespace CardPlay.Client.Model.Persistence
             {
                 var   id   = new Guid("{21353869-E4B1-4451-9169-D402E0620BE4}");
                 using var   ctx  = new DataContext();
-                var   p    = ctx.Players.Find(id);
+                var   player = ctx.Players.Find(id);
 
-                if (p == null)
+                if (player == null)
                 {
-                    p = new Player
+                    player = new Player
                             {
                                 Id          = id,
                                 DisplayName = "John Smith"
                             };
 
-                    ctx.Players.Add(p);
+                    ctx.Players.Add(player);
                     ctx.SaveChanges();
                 }
 
-                return p;
+                return player;
             }
         }
 
