@@ -104,10 +104,10 @@ namespace CardPlay.Client.ViewModels
         /// Deals on first activation rather than at construction, when the parts it needs (the
         /// images, through IoC) may still be being composed.
         /// </summary>
-        protected override Task OnInitializeAsync(CancellationToken cancellationToken)
+        protected override Task OnInitializedAsync(CancellationToken cancellationToken)
         {
             Deal(_packages.SelectMany(package => package.Games).First(), NewGameNumber());
-            return base.OnInitializeAsync(cancellationToken);
+            return base.OnInitializedAsync(cancellationToken);
         }
 
         protected override Task OnDeactivateAsync(bool close, CancellationToken cancellationToken)
