@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Microsoft.Win32;
-using HostMessageBoxButton = System.Windows.MessageBoxButton;
-using HostMessageBoxResult = System.Windows.MessageBoxResult;
-using HostMessageBoxOptions = System.Windows.MessageBoxOptions;
 namespace CardPlay.Client.Tasks {
     public interface IDialog {
         /// <summary>
